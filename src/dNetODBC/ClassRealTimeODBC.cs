@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using System.Data.Odbc;
-using Microsoft.Data.Odbc;
 using Microsoft.Win32;
 using System.IO;
 using System.Security.Cryptography;
@@ -164,6 +163,14 @@ internal partial class ClassRealTimeODBC : IDisposable
 		}
 
 		sw.Close();
+	}
+
+	/// <summary>
+	/// Decode a user name or password stored in a map file
+	/// </summary>
+	public static string DecryptX(string Text)
+	{
+		throw new NotImplementedException();
 	}
 
 	private void Activate()

@@ -16,12 +16,9 @@ using System.Xml.Serialization;
 using System.Data.Odbc;
 using System.Windows.Forms;
 using System.Drawing;
-using ADODB;
 
 using Infragistics.Win;
 using Infragistics.Win.UltraWinToolbars;
-using Infragistics.Win.UltraWinStatusBar;
-using Infragistics.Win.UltraWinEditors;
 
 using iPlotLibrary;
 using AxiPlotLibrary;
@@ -499,6 +496,14 @@ public class PlotForm : System.Windows.Forms.Form
 
         }
 		#endregion
+
+    /// <summary>
+    /// Draw one channel a column: Points[column][i] against dTime[i], i up to lLastIndex
+    /// </summary>
+    public unsafe void DrawTPRCurves(int nColumns, int lLastIndex, double** Points, double* dTime, string[] Titles, string[] Units)
+    {
+        throw new NotImplementedException();
+    }
 
         private void axiPlotX1_OnBeforePrint(object sender, System.EventArgs e)
         {

@@ -80,6 +80,14 @@ namespace dNetODBC
 			ReloadDSN(false);
 		}
 
+		/// <summary>
+		/// Fill the list with the data source names and descriptions
+		/// </summary>
+		private unsafe void ReloadDSN(bool bReload)
+		{
+			throw new NotImplementedException();
+		}
+
 		// Launch the ODBC Manager Application
 
 		private void ManageDSN()

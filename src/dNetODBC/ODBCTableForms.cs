@@ -1637,7 +1637,7 @@ namespace dNetODBC
 			        EngUnit[i] = PBEngUnit[i];
                     }                
 
-			    GraphPreviewForm Gp = new GraphPreviewForm();
+			    PlotForm Gp = new PlotForm(this);
 
 				Gp.DrawTPRCurves(nColumns,lPoints-1,Points,dTime,VerticalTitle,EngUnit);
 			    Gp.Visible = true;

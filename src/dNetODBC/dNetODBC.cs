@@ -539,6 +539,15 @@ namespace dNetODBC
             return BRet;
         }
 
+        /// <summary>
+        /// Opens and closes a connection on the string; on failure shows the driver's message
+        /// unless bSilent. Returns whether the connection opened.
+        /// </summary>
+        public static bool TestConnectionString(string Conn, bool bSilent)
+        {
+            throw new NotImplementedException();
+        }
+
         protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
             try
