@@ -149,7 +149,6 @@ namespace dNetODBC
 			listBox1.Name = "listBox1";
 			listBox1.Size = new System.Drawing.Size(310, 166);
 			listBox1.TabIndex = 0;
-			listBox1.DoubleClick += new System.EventHandler(this.BTOK_Click);
 			// 
 			// checkBox1
 			// 

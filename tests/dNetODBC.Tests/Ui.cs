@@ -1,0 +1,121 @@
+// Drives the library's modal dialogs from a test: a WinForms timer on the calling thread runs
+// each step while ShowDialog pumps messages; a step is tried again on later ticks until it
+// returns true.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+static class Ui
+{
+	/// <summary>
+	/// Runs call while the steps act on the dialogs it shows; fails when a step is not done in time.
+	/// </summary>
+	public static T Drive<T>(Func<T> call, params Func<bool>[] steps)
+	{
+		var queue = new Queue<Func<bool>>(steps);
+		Exception error = null;
+		DateTime deadline = DateTime.Now.AddSeconds(60);
+		var timer = new Timer { Interval = 100 };
+		timer.Tick += delegate
+		{
+			if (queue.Count == 0) return;
+			timer.Stop();
+			try
+			{
+				if (queue.Peek()()) { queue.Dequeue(); deadline = DateTime.Now.AddSeconds(60); }
+				else if (DateTime.Now > deadline) throw new TimeoutException(steps.Length - queue.Count + 1 + ". step was not done: " + Names());
+			}
+			catch (Exception ex)
+			{
+				error = error ?? ex;
+				queue.Clear();
+				foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToList()) f.Close();
+			}
+			timer.Start();
+		};
+		timer.Start();
+		T result;
+		try { result = call(); }
+		finally { timer.Stop(); timer.Dispose(); }
+		if (error != null) throw new Exception("UI step failed", error);
+		if (queue.Count > 0) throw new Exception(queue.Count + " steps left when the call returned");
+		return result;
+	}
+
+	static string Names()
+	{
+		return string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + " '" + f.Text + "'"));
+	}
+
+	/// <summary>
+	/// The topmost open form of that type name, or null.
+	/// </summary>
+	public static Form Find(string typeName)
+	{
+		return Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == typeName && f.Visible);
+	}
+
+	/// <summary>
+	/// A step acting on the topmost open form of that type name once it is shown.
+	/// </summary>
+	public static Func<bool> On(string typeName, Action<Form> act)
+	{
+		return () => { Form f = Find(typeName); if (f == null) return false; act(f); return true; };
+	}
+
+	/// <summary>
+	/// A step that closes the next message box and hands its text to check.
+	/// </summary>
+	public static Func<bool> Message(Action<string> check)
+	{
+		return () =>
+		{
+			Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.GetType().Name == "MessageBoxForm");
+			if (f == null) return false;
+			FieldInfo fi = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+			string text = (fi == null ? "" : fi.GetValue(f) + " ") + f.Text;
+			f.Close();
+			if (check != null) check(text);
+			return true;
+		};
+	}
+
+	public static T Get<T>(object o, string field)
+	{
+		for (Type t = o.GetType(); t != null; t = t.BaseType)
+		{
+			FieldInfo fi = t.GetField(field, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+			if (fi != null) return (T)fi.GetValue(o);
+		}
+		throw new MissingFieldException(o.GetType().Name, field);
+	}
+
+	public static object Call(object o, string method, params object[] args)
+	{
+		return o.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(o, args);
+	}
+
+	public static void Click(object form, string button)
+	{
+		Get<Button>(form, button).PerformClick();
+	}
+
+	public static void Type(object form, string box, string text)
+	{
+		Get<Control>(form, box).Text = text;
+	}
+
+	/// <summary>
+	/// Selects the first item of a list or combo box whose text starts with text.
+	/// </summary>
+	public static void Pick(object form, string list, string text)
+	{
+		ListControl c = Get<ListControl>(form, list);
+		List<object> items = c is ListBox ? ((ListBox)c).Items.Cast<object>().ToList() : ((ComboBox)c).Items.Cast<object>().ToList();
+		int i = items.FindIndex(x => x.ToString().StartsWith(text));
+		if (i < 0) throw new ArgumentException(list + " has no item " + text + ": " + string.Join("|", items));
+		c.SelectedIndex = i;
+	}
+}
