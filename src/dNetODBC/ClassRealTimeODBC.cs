@@ -170,7 +170,21 @@ internal partial class ClassRealTimeODBC : IDisposable
 	/// </summary>
 	public static string DecryptX(string Text)
 	{
-		throw new NotImplementedException();
+		byte[] Key = System.Text.Encoding.ASCII.GetBytes("dNetODBC-Map-Key");	// fixed key and IV of the map file format
+		byte[] Data = Convert.FromBase64String(Text);
+		ICryptoTransform Decryptor = Aes.Create().CreateDecryptor(Key, Key);
+		return System.Text.Encoding.UTF8.GetString(Decryptor.TransformFinalBlock(Data, 0, Data.Length));
+	}
+
+	/// <summary>
+	/// Encode a user name or password for a map file; DecryptX reverses it
+	/// </summary>
+	public static string EncryptX(string Text)
+	{
+		byte[] Key = System.Text.Encoding.ASCII.GetBytes("dNetODBC-Map-Key");	// fixed key and IV of the map file format
+		byte[] Data = System.Text.Encoding.UTF8.GetBytes(Text);
+		ICryptoTransform Encryptor = Aes.Create().CreateEncryptor(Key, Key);
+		return Convert.ToBase64String(Encryptor.TransformFinalBlock(Data, 0, Data.Length));
 	}
 
 	private void Activate()

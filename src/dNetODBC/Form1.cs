@@ -502,7 +502,16 @@ public class PlotForm : System.Windows.Forms.Form
     /// </summary>
     public unsafe void DrawTPRCurves(int nColumns, int lLastIndex, double** Points, double* dTime, string[] Titles, string[] Units)
     {
-        throw new NotImplementedException();
+        int iChannel;
+
+        this.axiPlotX1.BeginUpdate();
+        for (int i = 0; i < nColumns; i++)
+        {
+            iChannel = this.axiPlotX1.AddChannel(Titles[i] + " " + Units[i]);
+            for (int j = 0; j <= lLastIndex; j++)
+                this.axiPlotX1.AddXY(iChannel, dTime[j], Points[i][j]);
+        }
+        this.axiPlotX1.EndUpdate();
     }
 
         private void axiPlotX1_OnBeforePrint(object sender, System.EventArgs e)

@@ -44,7 +44,7 @@ namespace dNetODBC
 		//.NET does not provide this functionality through its ODBC API's
 
 		[System.Runtime.InteropServices.DllImport("ODBC32.dll")]
-		private static extern unsafe short SQLDataSources(int EnvironmentHandle, 
+		private static extern unsafe short SQLDataSources(IntPtr EnvironmentHandle, 
 														  ushort Direction, 
 														  byte* ServerName,
 														  short BufferLength1, 
@@ -56,16 +56,16 @@ namespace dNetODBC
         /// with SQLFreeEnv.
         /// </summary>
         [System.Runtime.InteropServices.DllImport("ODBC32.dll")]
-        private static extern unsafe short SQLAllocEnv(int* EnvironmentHandle);
+        private static extern unsafe short SQLAllocEnv(IntPtr* EnvironmentHandle);
 
 		[System.Runtime.InteropServices.DllImport("ODBC32.dll")]
-        private static extern unsafe short SQLAllocConnect(int EnvironmentHandle, int* Handle);
+        private static extern unsafe short SQLAllocConnect(IntPtr EnvironmentHandle, IntPtr* Handle);
 
         [System.Runtime.InteropServices.DllImport("ODBC32.dll")]
-        private static extern short SQLFreeEnv(int EnvironmentHandle);
+        private static extern short SQLFreeEnv(IntPtr EnvironmentHandle);
 
 		[System.Runtime.InteropServices.DllImport("ODBC32.dll")]
-        private static extern short SQLFreeConnect(int Handle);
+        private static extern short SQLFreeConnect(IntPtr Handle);
 
 #endregion
 
@@ -85,7 +85,31 @@ namespace dNetODBC
 		/// </summary>
 		private unsafe void ReloadDSN(bool bReload)
 		{
-			throw new NotImplementedException();
+			IntPtr EnvHandle;
+			ushort Direction = 2;		// SQL_FETCH_FIRST, then SQL_FETCH_NEXT
+			byte[] Name = new byte[256];
+			byte[] Description = new byte[256];
+			short NameLength;
+			short DescriptionLength;
+			short Ret;
+
+			if (bReload)
+				listBox1.Items.Clear();
+
+			if (SQLAllocEnv(&EnvHandle) != 0)
+				return;
+
+			fixed (byte* pName = Name, pDescription = Description)
+			{
+				// SQL_SUCCESS or SQL_SUCCESS_WITH_INFO; SQL_NO_DATA ends the list
+				while ((Ret = SQLDataSources(EnvHandle, Direction, pName, (short)Name.Length, &NameLength, pDescription, (short)Description.Length, &DescriptionLength)) == 0 || Ret == 1)
+				{
+					listBox1.Items.Add(System.Text.Encoding.Default.GetString(Name, 0, NameLength).PadRight(30) + System.Text.Encoding.Default.GetString(Description, 0, DescriptionLength));
+					Direction = 1;
+				}
+			}
+
+			SQLFreeEnv(EnvHandle);
 		}
 
 		// Launch the ODBC Manager Application

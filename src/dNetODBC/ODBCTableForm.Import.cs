@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Data;
 using System.Data.Odbc;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 
@@ -14,38 +15,348 @@ namespace dNetODBC
 	{
 		public ODBCTableForm(ImportType IType, string Conn, string FPath, string PWord, string UID, string TemplatePath, bool bAuto, int iDays, string RFolder, string PSIni)
 		{
+			OdbcCommand oCom;
+			OdbcDataReader TReader;
+
 			InitializeComponent();
-			throw new NotImplementedException();
+
+			IMportType = IType;
+			ConnStrInst = Conn;
+			FilePath = FPath;
+			PW = PWord;
+			UserID = UID;
+			TPath = TemplatePath;
+			bRunningAuto = bAuto;
+			RunFolder = RFolder;
+			PSINI = PSIni;
+			UFilters = new ArrayList();
+
+			if(IMportType == ImportType.ODBC)
+				{
+				TryLoadXMLFiles(false);
+				ShowXMLFiles(false);
+				return;
+				}
+
+			// The filter settings of the tables are kept with the templates
+			XMLPath = TemplatePath;
+			LBMinDate.Text = "";
+			LBMaxDate.Text = "";
+
+			// Mono never raises CloseUp, so the counts follow the pickers through ValueChanged too
+			DTPMinDate.ValueChanged += new EventHandler(DTPMinDate_ValueChanged);
+			DTPMaxDate.ValueChanged += new EventHandler(DTPMinDate_ValueChanged);
+
+			#region List the tables of the connection's database
+			using(OdbcConnection TOC = new OdbcConnection(ConnStrInst))
+				{
+				TOC.Open();
+				dbType = Utilities.GetDataVendorType(TOC);
+
+				oCom = new OdbcCommand("Select TABLE_NAME from information_schema.TABLES where TABLE_SCHEMA = ?", TOC);
+				oCom.Parameters.AddWithValue("@Schema", TOC.Database);
+				TReader = oCom.ExecuteReader();
+				while(TReader.Read())
+					{
+					listBox1.Items.Add(TReader.GetString(0));
+					CBTableName.Items.Add(TReader.GetString(0));
+					}
+				TReader.Close();
+				}
+			#endregion
 		}
 
 		private void listBox1_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			throw new NotImplementedException();
+			System.Windows.Forms.Cursor oldCursor;
+
+			if(IMportType == ImportType.ODBC)
+				{
+				ShowMap(listBox1.Text);
+				return;
+				}
+
+			if(listBox1.SelectedIndex < 0)
+				return;
+
+			oldCursor = System.Windows.Forms.Cursor.Current;
+			System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;
+
+			LoadOptionalFilters(XMLPath, false);
+
+			ShowTableColumns(listBox1.Text, String.Empty, true);
+
+			if(CBDateFields.Text != "")
+				ShowTableColumns(listBox1.Text, String.Empty, false);
+
+			System.Windows.Forms.Cursor.Current = oldCursor;
 		}
 
+		#region Show Table Columns
+		/// <summary>
+		/// List the columns of the table, or of the query when Table is empty. With bDateFields the
+		/// date columns go to CBDateFields, every column to LBColumns, and the dates and records of
+		/// the first date field are shown; without it LBColumns gets the columns that are not dates.
+		/// </summary>
 		private void ShowTableColumns(string Table, string SQL, bool bDateFields)
 		{
-			throw new NotImplementedException();
-		}
+			OdbcConnection TOC = null;
+			OdbcDataReader TReader = null;
+			DataTable Schema = null;
 
+			if(Table.Length > 0)
+				SQL = "Select * from " + Utilities.EncloseString(Table, dbType);
+
+			if(bDateFields)
+				{
+				CBDateFields.Items.Clear();
+				LBMinDate.Text = "";
+				LBMaxDate.Text = "";
+				LBRecords.Text = "";
+				LBImportRecords.Text = "";
+				}
+			LBColumns.Items.Clear();
+
+			try
+				{
+				TOC = new OdbcConnection(ConnStrInst);
+				TOC.Open();
+				TReader = new OdbcCommand(SQL, TOC).ExecuteReader(CommandBehavior.SchemaOnly);
+				Schema = TReader.GetSchemaTable();
+				TReader.Close();
+				}
+			catch(OdbcException myerror)
+				{
+				MessageBox.Show(myerror.Message);
+				return;
+				}
+			finally
+				{
+				TOC.Close();
+				}
+
+			foreach(DataRow Row in Schema.Rows)
+				{
+				if((Type)Row["DataType"] == typeof(DateTime))
+					{
+					if(!bDateFields)
+						continue;
+					CBDateFields.Items.Add(Row["ColumnName"].ToString());
+					}
+				LBColumns.Items.Add(Row["ColumnName"].ToString());
+				}
+
+			if(bDateFields && CBDateFields.Items.Count > 0)
+				{
+				CBDateFields.SelectedIndex = 0;
+				ShowNumberOfRecords(Table, String.Empty, String.Empty, CBDateFields.Text, SQL, 1);
+
+				// From here the counts follow the pickers and the filters
+				bUpdateControls = false;
+				}
+		}
+		#endregion
+
+		#region Show Number Of Records
+		/// <summary>
+		/// Show the records between the two dates in LBImportRecords; with iRecords not 0 first show
+		/// all the records and the first and last date, and set the pickers to those dates.
+		/// </summary>
 		private void ShowNumberOfRecords(string Table, string StartDate, string EndDate, string DateField, string SQL, int iRecords)
 		{
-			throw new NotImplementedException();
-		}
+			string From;
+			string DateColumn = Utilities.EncloseString(DateField, dbType);
+			OdbcCommand oCom;
+			OdbcDataReader TReader;
 
+			if(Table.Length > 0)
+				From = " from " + Utilities.EncloseString(Table, dbType);
+			else
+				From = " from (" + SQL + ") Q";
+
+			using(OdbcConnection TOC = new OdbcConnection(ConnStrInst))
+				{
+				TOC.Open();
+
+				if(iRecords != 0)
+					{
+					TReader = new OdbcCommand("Select count(*), min(" + DateColumn + "), max(" + DateColumn + ")" + From, TOC).ExecuteReader();
+					TReader.Read();
+					LBRecords.Text = TReader.GetValue(0).ToString();
+					LBMinDate.Text = TReader.GetValue(1).ToString();
+					LBMaxDate.Text = TReader.GetValue(2).ToString();
+					TReader.Close();
+
+					if(LBMaxDate.Text.Length == 0)
+						return;
+
+					DTPMinDate.Value = Convert.ToDateTime(LBMinDate.Text);
+					DTPMaxDate.Value = Convert.ToDateTime(LBMaxDate.Text);
+					StartDate = LBMinDate.Text;
+					EndDate = LBMaxDate.Text;
+					}
+
+				oCom = new OdbcCommand("Select count(*)" + From + " where " + DateColumn + " >= ? and " + DateColumn + " < ?" + GenerateWhere(true), TOC);
+				oCom.Parameters.AddWithValue("@Start", Convert.ToDateTime(StartDate).Date);
+				oCom.Parameters.AddWithValue("@End", Convert.ToDateTime(EndDate).Date.AddDays(1));
+				LBImportRecords.Text = oCom.ExecuteScalar().ToString();
+				}
+		}
+		#endregion
+
+		#region Try Get Table Fields
+		/// <summary>
+		/// List the fields of the query in the combo box of filter row (1 based)
+		/// </summary>
 		private void TryGetTableFields(string SQL, int row)
 		{
-			throw new NotImplementedException();
-		}
+			ComboBox CB = GetComboBoxFilter(row - 1);
+			OdbcDataReader TReader;
 
+			using(OdbcConnection TOC = new OdbcConnection(ConnStrInst))
+				{
+				TOC.Open();
+				TReader = new OdbcCommand(SQL, TOC).ExecuteReader(CommandBehavior.SchemaOnly);
+				CB.Items.Clear();
+				for(int i = 0; i < TReader.FieldCount; i++)
+					CB.Items.Add(TReader.GetName(i));
+				TReader.Close();
+				}
+		}
+		#endregion
+
+		#region Import
+		/// <summary>
+		/// Import the selected columns between the chosen dates (or the rows of the chosen map) into
+		/// a file named by the user
+		/// </summary>
 		private void DoImport()
 		{
-			throw new NotImplementedException();
+			string[] Columns = null;
+			string SQL = UserSQLText;
+			string DateColumn = CBDateFields.Text;
+			string Table = String.Empty;
+			string PathToWrite;
+			NewFileForm NF;
+
+			if(IMportType == ImportType.ODBC)
+				{
+				SQL = MapImportCommand();
+				if(SQL == null)
+					return;
+				DateColumn = String.Empty;
+				}
+			else
+				{
+				if(DateColumn.Length == 0 || LBColumns.SelectedItems.Count == 0)
+					{
+					MessageBox.Show("Please select a date field and the columns to import");
+					return;
+					}
+
+				Columns = new string[LBColumns.SelectedItems.Count];
+				LBColumns.SelectedItems.CopyTo(Columns, 0);
+
+				if(RBUseTable.Checked)
+					Table = listBox1.Text;
+				}
+
+			NF = new NewFileForm(listBox1.Text + ".csv");
+			if(NF.ShowDialog() != DialogResult.OK)
+				return;
+
+			// Full path now: ShowStatus changes the current directory
+			PathToWrite = Path.GetFullPath(Path.Combine(FilePath, NewFileForm.FileName));
+
+			try
+				{
+				using(new ShowStatus(RunFolder))
+					{
+					WriteImportFile(PathToWrite, Table, DTPMinDate.Text, DTPMaxDate.Text, DateColumn, Columns, SQL);
+					}
+				}
+			catch(Exception myerror)
+				{
+				MessageBox.Show(myerror.Message);
+				return;
+				}
+
+			if(IMportType == ImportType.ODBC)
+				XMLFileUsed = XMLPath + "\\" + listBox1.Text + ".xml";
+
+			DialogResult = DialogResult.OK;
+			Close();
 		}
 
+		/// <summary>
+		/// Write the header of column names, then one line a row: the date field, then the columns,
+		/// between the dates, ordered by date. Without a DateColumn SQL is run as it is (a map's
+		/// import, its first column the time).
+		/// </summary>
 		private void WriteImportFile(string PathToWrite, string TableName, string StartDate, string EndDate, string DateColumn, string[] Columns, string SQL)
 		{
-			throw new NotImplementedException();
+			string Str;
+			string DateField;
+			object oValue;
+			OdbcCommand oCom;
+			OdbcDataReader TReader;
+			StreamWriter sw;
+
+			using(OdbcConnection TOC = new OdbcConnection(ConnStrInst))
+				{
+				TOC.Open();
+
+				if(DateColumn.Length == 0)
+					oCom = new OdbcCommand(SQL, TOC);
+				else
+					{
+					DateField = Utilities.EncloseString(DateColumn, dbType);
+					Str = "Select " + DateField;
+					foreach(string Column in Columns)
+						Str = Str + ", " + Utilities.EncloseString(Column, dbType);
+
+					if(TableName.Length > 0)
+						Str = Str + " from " + Utilities.EncloseString(TableName, dbType);
+					else
+						Str = Str + " from (" + SQL + ") Q";
+
+					SQL = Str + " where " + DateField + " >= ? and " + DateField + " < ?" + GenerateWhere(true) + " order by " + DateField;
+					oCom = new OdbcCommand(SQL, TOC);
+					oCom.Parameters.AddWithValue("@Start", Convert.ToDateTime(StartDate).Date);
+					oCom.Parameters.AddWithValue("@End", Convert.ToDateTime(EndDate).Date.AddDays(1));
+					}
+
+				TReader = oCom.ExecuteReader();
+				sw = new StreamWriter(PathToWrite);
+
+				Str = TReader.GetName(0);
+				for(int i = 1; i < TReader.FieldCount; i++)
+					Str = Str + "," + TReader.GetName(i);
+				sw.WriteLine(Str);
+
+				while(TReader.Read())
+					{
+					for(int i = 0; i < TReader.FieldCount; i++)
+						{
+						oValue = TReader.GetValue(i);
+						if(oValue is DateTime)
+							Str = ((DateTime)oValue).ToString("yyyy-MM-dd HH:mm:ss");
+						else
+							Str = Convert.ToString(oValue, CultureInfo.InvariantCulture);
+
+						sw.Write(i == 0 ? Str : "," + Str);
+						}
+					sw.WriteLine();
+					}
+
+				sw.Close();
+				TReader.Close();
+				}
+
+			FileWritten = PathToWrite;
+			SQLImportCommand = SQL;
+			bImportSuccess = true;
 		}
+		#endregion
 	}
 }

@@ -340,7 +340,7 @@ namespace dNetODBC
 				string InitialFolder;
 			    RegistryKey ZALVATIAKey = Registry.CurrentUser;
 				ZALVATIAKey = ZALVATIAKey.CreateSubKey("Software");
-				ZALVATIAKey = ZALVATIAKey.CreateSubKey("ZALVATIA");
+				ZALVATIAKey = ZALVATIAKey.CreateSubKey("EPS");
 				ZALVATIAKey = ZALVATIAKey.CreateSubKey(PSINI);
 
 				key = ZALVATIAKey.CreateSubKey("Configuration");
@@ -818,9 +818,9 @@ namespace dNetODBC
 				if((dbType != DBType.ACCESS) )
 					{
 					if((iFiltersUsed == 0) && (bStart == false))
-						Str = Str + " Where \"";     
+						Str = Str + " Where ";     
 					else
-						Str = Str + " AND \"";     
+						Str = Str + " AND ";     
 					}
 				else
 					{
@@ -850,7 +850,7 @@ namespace dNetODBC
 				#endregion
 
 				if(dbType != DBType.ACCESS)
-					Str = Str + LinkField + "\" = ";
+					Str = Str + Utilities.EncloseString(LinkField, dbType) + " = ";
 				else
 					Str = Str + LinkField + " = ";
 					
@@ -893,8 +893,8 @@ namespace dNetODBC
 
 					if(dbType != DBType.ACCESS)
 						{
-						Str = Str + " AND \"";     
-						Str = Str + PBRefFieldID + "\" = ";
+						Str = Str + " AND ";     
+						Str = Str + Utilities.EncloseString(PBRefFieldID, dbType) + " = ";
 						}
 					else
 						{

@@ -381,6 +381,7 @@ namespace dNetODBC
 
             ClassRealTimeODBC.Timestamp = System.DateTime.Now;
             OutFile = QueryFile;
+            ClassRealTimeODBC.QueryFile = QueryFile;
             ClassRealTimeODBC.bAppend = bAppend;
             ClassRealTimeODBC.RowCount = 0;
             ClassRealTimeODBC.bStartRealTime = true;
@@ -545,7 +546,20 @@ namespace dNetODBC
         /// </summary>
         public static bool TestConnectionString(string Conn, bool bSilent)
         {
-            throw new NotImplementedException();
+            OdbcConnection TOC = null;
+            try
+            {
+                TOC = new OdbcConnection(Conn);
+                TOC.Open();
+                TOC.Close();
+                return true;
+            }
+            catch (OdbcException myerror)
+            {
+                if (!bSilent)
+                    MessageBox.Show(myerror.Message);
+                return false;
+            }
         }
 
         protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
