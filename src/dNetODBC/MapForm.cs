@@ -516,7 +516,7 @@ namespace dNetODBC
 			this.ColMandatory});
 			this.DGVFilters.Location = new System.Drawing.Point(10, 174);
 			this.DGVFilters.Name = "DGVFilters";
-			this.DGVFilters.RowHeadersWidth = 64;
+			this.DGVFilters.RowHeadersWidth = 70;
 			this.DGVFilters.Size = new System.Drawing.Size(646, 180);
 			this.DGVFilters.TabIndex = 9;
 			this.DGVFilters.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.DGVFilters_CellValueChanged);
@@ -533,7 +533,7 @@ namespace dNetODBC
 			this.ColSchema.HeaderText = "Schema";
 			this.ColSchema.Name = "Schema";
 			this.ColSchema.ReadOnly = true;
-			this.ColSchema.Width = 70;
+			this.ColSchema.Width = 60;
 			// 
 			// ColTable
 			// 
@@ -551,19 +551,19 @@ namespace dNetODBC
 			// 
 			this.ColIDField.HeaderText = "ID Field";
 			this.ColIDField.Name = "IDField";
-			this.ColIDField.Width = 90;
+			this.ColIDField.Width = 80;
 			// 
 			// ColLinkField
 			// 
 			this.ColLinkField.HeaderText = "Link Field";
 			this.ColLinkField.Name = "LinkField";
-			this.ColLinkField.Width = 90;
+			this.ColLinkField.Width = 80;
 			// 
 			// ColMandatory
 			// 
 			this.ColMandatory.HeaderText = "Mandatory";
 			this.ColMandatory.Name = "Mandatory";
-			this.ColMandatory.Width = 60;
+			this.ColMandatory.Width = 70;
 			// 
 			// MapForm
 			// 

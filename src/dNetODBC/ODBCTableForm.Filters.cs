@@ -183,7 +183,7 @@ namespace dNetODBC
 			DateTime Dt2 = DTPMaxDate.Value.Date;
 			string Str = "Select " + Utilities.EncloseString(CBDateFields.Text, dbType);
 
-			if(cnt == 0)
+			if(cnt == 0 || CBDateFields.Text.Length == 0)
 				return;
 
 			if(cnt > PBEngUnit.Length)

@@ -43,10 +43,6 @@ namespace dNetODBC
 			LBMinDate.Text = "";
 			LBMaxDate.Text = "";
 
-			// Mono never raises CloseUp, so the counts follow the pickers through ValueChanged too
-			DTPMinDate.ValueChanged += new EventHandler(DTPMinDate_ValueChanged);
-			DTPMaxDate.ValueChanged += new EventHandler(DTPMinDate_ValueChanged);
-
 			#region List the tables of the connection's database
 			using(OdbcConnection TOC = new OdbcConnection(ConnStrInst))
 				{

@@ -54,19 +54,19 @@ namespace dNetODBC
 		private void ShowMap(string File)
 		{
 			string DSN = null;
+			string Description;
 			XmlDocument Doc = new XmlDocument();
 			XmlNode Filters;
 			XmlNode Data;
 			XmlNodeList Values;
 			OdbcConnection TOC;
 
-			TBMapDescription.Text = ReadMapFromXMLFile(File, ref DSN);
+			Description = ReadMapFromXMLFile(File, ref DSN);
 
 			if(GetCredentials(DSN) != 1)
 				return;
 
-			DSNString = DSN;
-			MapName = File;
+			TBMapDescription.Text = Description;
 			ConnStrInst = DSN + ";Uid=" + MapUserID + ";Pwd=" + MapPassword;
 			TOC = new OdbcConnection(ConnStrInst);
 			TOC.Open();
@@ -96,7 +96,6 @@ namespace dNetODBC
 			PBRefFieldID = Data.ChildNodes[1].InnerText;
 			PBRefDepthID = Data.ChildNodes[2].InnerText;
 			PBTimeField = Data.ChildNodes[3].InnerText;
-			MapSchema = Data.ChildNodes[4].InnerText;
 			iPBNoOfDataFields = Convert.ToInt32(Data.ChildNodes[5].InnerText);
 			PBDataField = new string[iPBNoOfDataFields];
 			PBGaugeMeasure = new string[iPBNoOfDataFields];

@@ -365,12 +365,6 @@ namespace dNetODBC
 						XMLPath = TestFolder.SelectedPath.ToString();
 
 						ShowXMLFiles(false);
-						DTPMinDate.Hide();
-						DTPMaxDate.Hide();
-						LBMinDate.Hide();
-						LBMaxDate.Hide();
-						LBRecords.Hide();
-						LBImportRecords.Hide();
 						}							
 					}
 				else
@@ -380,6 +374,14 @@ namespace dNetODBC
 					else
 						XMLPath = @"C:\";
 					}
+
+				// A map import takes every row its filters leave: no date range
+				DTPMinDate.Hide();
+				DTPMaxDate.Hide();
+				LBMinDate.Hide();
+				LBMaxDate.Hide();
+				LBRecords.Hide();
+				LBImportRecords.Hide();
 			}
 			#endregion
 
@@ -2455,7 +2457,7 @@ namespace dNetODBC
 		    this.DTPMaxDate.Size = new System.Drawing.Size(88, 21);
 		    this.DTPMaxDate.TabIndex = 19;
 		    this.DTPMaxDate.Value = new System.DateTime(2008, 2, 8, 0, 0, 0, 0);
-		    this.DTPMaxDate.CloseUp += new System.EventHandler(this.DTPMinDate_ValueChanged);
+		    this.DTPMaxDate.ValueChanged += new System.EventHandler(this.DTPMinDate_ValueChanged);
 		    // 
 		    // DTPMinDate
 		    // 
@@ -2465,7 +2467,7 @@ namespace dNetODBC
 		    this.DTPMinDate.Size = new System.Drawing.Size(88, 21);
 		    this.DTPMinDate.TabIndex = 18;
 		    this.DTPMinDate.Value = new System.DateTime(2008, 2, 8, 0, 0, 0, 0);
-		    this.DTPMinDate.CloseUp += new System.EventHandler(this.DTPMinDate_ValueChanged);
+		    this.DTPMinDate.ValueChanged += new System.EventHandler(this.DTPMinDate_ValueChanged);
 		    // 
 		    // label7
 		    // 

@@ -5,6 +5,8 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Data.Odbc;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -39,7 +41,7 @@ namespace dNetODBC.Tests
 			string newfile = "";
 			// no registry value yet: MapForm uses the template folder
 			Ui.Drive(() => odbc.SetupMappings(dir, ref newfile, dir + "/", "", dir, panini),
-				Ui.On("MapForm", f => Ui.Click(f, "BTNew")),
+				Ui.On("MapForm", f => Later(f, () => Ui.Click(f, "BTNew"))),
 				PickDsn(), Login(),
 				Ui.On("DataTableForm", f =>
 				{
@@ -68,7 +70,7 @@ namespace dNetODBC.Tests
 					SetRow(g, 4, "Well", null, "wells", "WellName", "WellID", "FieldID", true);
 					Ui.Click(f, "BTSave");
 					Ui.Pick(f, "LBMaps", "Gauges");
-					Ui.Click(f, "BTEdit");
+					Later(f, () => Ui.Click(f, "BTEdit"));
 				}),
 				PickDsn(), Login(),
 				Ui.On("DataTableForm", f =>
@@ -107,6 +109,97 @@ namespace dNetODBC.Tests
 			Assert.Equal(new[] { "psia", "deg F" }, Field<string[]>(rt, "EngUnit").Take(2));
 		}
 
+		[Fact]
+		public void DirectODBCChainsTheFiltersAndImportsOnlyTheChosenWell()
+		{
+			File.WriteAllText(Path.Combine(dir, "Gauges.xml"), MapXml);
+			Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("EPS").CreateSubKey(panini).CreateSubKey("Configuration").SetValue("PanSys-ODBC-Xml", dir);
+			string newfile = "", sql = "", xmlUsed = "", message = null, shown = null;
+			string[] allWells = null, northWells = null;
+
+			int ret = Ui.Drive(() => odbc.DirectODBC(0, 0, dir + "/", ref newfile, dir, "*.csv", dir, ref sql, ref xmlUsed, panini),
+				Ui.On("ODBCTableForm", f =>
+				{
+					Assert.False(Ui.Get<Control>(f, "DTPMinDate").Visible);
+					Later(f, () => Ui.Pick(f, "listBox1", "Gauges"));
+				}),
+				Login(),
+				() =>
+				{
+					Form f = Ui.Find("ODBCTableForm");
+					if (f == null || Ui.Get<ListBox>(f, "LBColumns").Items.Count == 0) return false;
+					shown = Ui.Get<TextBox>(f, "TBMapDescription").Text + ": " + string.Join(",", Ui.Get<ListBox>(f, "LBColumns").Items.Cast<object>());
+					allWells = Items(f, "CBFilter5");
+					Ui.Pick(f, "CBFilter4", "North Field");
+					northWells = Items(f, "CBFilter5");
+					Ui.Get<ComboBox>(f, "CBFilter5").SelectedIndex = -1;		// the mandatory well left empty
+					Later(f, () => Ui.Click(f, "BTImport"));
+					return true;
+				},
+				Ui.Message(t => message = t),
+				Ui.On("ODBCTableForm", f => { Ui.Pick(f, "CBFilter5", "N-2"); Later(f, () => Ui.Click(f, "BTImport")); }),
+				Ui.On("NewFileForm", f => { Ui.Type(f, "TBFileName", "n2.csv"); Ui.Click(f, "BTOK"); }));
+
+			Assert.Equal("Sample gauges: Pressure,Temperature", shown);
+			Assert.Equal(new[] { "N-1", "N-2", "S-1", "S-2" }, allWells);
+			Assert.Equal(new[] { "N-1", "N-2" }, northWells);
+			Assert.StartsWith("You must filter on Well", message);
+			Assert.Equal(1, ret);
+			Assert.Equal(Path.Combine(dir, "Gauges.xml"), Path.GetFullPath(xmlUsed.Replace('\\', '/')));
+			string[] lines = File.ReadAllLines(newfile);
+			Assert.Equal("ReadingTime,Pressure,Temperature", lines[0]);
+			var expected = new List<string>();		// well N-2: 2 gauges, 120 hours
+			using (var conn = new OdbcConnection("DSN=dNetSample;Uid=dnet;Pwd=dnetpw"))
+			{
+				conn.Open();
+				using (var r = new OdbcCommand("SELECT Pressure FROM gaugedata WHERE WellID = 2", conn).ExecuteReader())
+					while (r.Read()) expected.Add(Convert.ToString(r.GetValue(0), CultureInfo.InvariantCulture));
+			}
+			Assert.Equal(240, expected.Count);
+			Assert.Equal(expected.OrderBy(x => x), lines.Skip(1).Select(l => l.Split(',')[1]).OrderBy(x => x));
+		}
+
+		[Fact]
+		public void TheFolderButtonsChoiceIsTheFolderOfSetupMappings()
+		{
+			string other = Path.Combine(dir, "other");
+			Directory.CreateDirectory(other);
+			File.WriteAllText(Path.Combine(other, "Other.xml"), MapXml);
+			string newfile = "", sql = "", xmlUsed = "";
+			string[] listed = null, mapped = null;
+
+			Ui.Drive(() => odbc.DirectODBC(0, 0, dir + "/", ref newfile, dir, "*.csv", dir, ref sql, ref xmlUsed, panini),
+				Ui.On("ODBCTableForm", f => Later(f, () => Ui.Click(f, "BTFolder"))),
+				Ui.On("DialogForm", f =>
+				{
+					FolderBrowserDialog d = Ui.Get<FolderBrowserDialog>(f, "owner");
+					d.SelectedPath = other;
+					Ui.Click(d, "okButton");
+				}),
+				Ui.On("ODBCTableForm", f => { listed = Items(f, "listBox1"); Ui.Click(f, "BTCancel"); }));
+			Ui.Drive(() => odbc.SetupMappings(dir, ref newfile, dir, "", dir, panini),
+				Ui.On("MapForm", f => { mapped = Items(f, "LBMaps"); Ui.Click(f, "BTClose"); }));
+
+			Assert.Equal(new[] { "Other" }, listed);
+			Assert.Equal(new[] { "Other" }, mapped);
+		}
+
+		// Field (filter 4) narrows Well (filter 5, the data table's well ID, mandatory)
+		const string MapXml = @"<Map><Settings><Connection>DSN=dNetSample</Connection><Description>Sample gauges</Description>
+<Parameter/><Server/><Database/><UID/><PW/></Settings><Filters>" + Empty + Empty + Empty + @"
+<F><Name>Field</Name><Schema/><Table>fields</Table><NameField>FieldName</NameField><IDField>FieldID</IDField><LinkField/><Mandatory>false</Mandatory></F>
+<F><Name>Well</Name><Schema/><Table>wells</Table><NameField>WellName</NameField><IDField>WellID</IDField><LinkField>FieldID</LinkField><Mandatory>true</Mandatory></F>" + Empty + @"
+<Data><DataTable>gaugedata</DataTable><RefFieldID>WellID</RefFieldID><RefDepthID>DepthID</RefDepthID><TimeField>ReadingTime</TimeField><Schema/>
+<NoOfColumns>2</NoOfColumns><DataField>Pressure</DataField><GaugeMeasure>Pressure</GaugeMeasure><EngUnit>psia</EngUnit>
+<DataField>Temperature</DataField><GaugeMeasure>Temperature</GaugeMeasure><EngUnit>deg F</EngUnit></Data></Filters></Map>";
+		const string Empty = "<F><Name/><Schema/><Table/><NameField/><IDField/><LinkField/><Mandatory>false</Mandatory></F>";
+
+		static string[] Items(Form f, string list)
+		{
+			Control c = Ui.Get<Control>(f, list);
+			return (c is ListBox ? ((ListBox)c).Items.Cast<object>() : ((ComboBox)c).Items.Cast<object>()).Select(x => x.ToString()).ToArray();
+		}
+
 		static void SetRow(DataGridView g, int row, params object[] values)
 		{
 			for (int j = 0; j < values.Length; j++)
@@ -118,14 +211,16 @@ namespace dNetODBC.Tests
 			return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o);
 		}
 
+		static void Later(Control f, Action act) { f.BeginInvoke(act); }
+
 		static Func<bool> PickDsn()
 		{
-			return Ui.On("GetDSNForm", f => { Ui.Pick(f, "listBox1", "dNetSample"); Ui.Click(f, "BTOK"); });
+			return Ui.On("GetDSNForm", f => { Ui.Pick(f, "listBox1", "dNetSample "); Ui.Click(f, "BTOK"); });
 		}
 
 		static Func<bool> Login()
 		{
-			return Ui.On("TestConnectionForm", f => { Ui.Type(f, "TBUserID", "dnet"); Ui.Type(f, "TBPassword", "dnetpw"); Ui.Click(f, "BTConnect"); });
+			return Ui.On("TestConnectionForm", f => { Ui.Type(f, "TBUserID", "dnet"); Ui.Type(f, "TBPassword", "dnetpw"); Later(f, () => Ui.Click(f, "BTConnect")); });
 		}
 	}
 }

@@ -1,7 +1,7 @@
 /*
  * Real-time polling through a map (issue 6): StartRTODBC, GetRealTimeODBC passes and GetQueryRows
  * against the sample database (DSN dNetSample). Each test writes a map file in the order ReadXML
- * reads it, with the SQL a map import of well 1, upper gauge, makes. Rows a test inserts into
+ * reads it, and the SQL a map import of well N-1, upper gauge, gives. Rows a test inserts into
  * gaugedata (2024-01-06, after the sample data) are deleted again when it ends.
  */
 using System;
@@ -18,7 +18,8 @@ namespace dNetODBC.Tests
 {
 	public class RealTimeTests : IDisposable
 	{
-		const string Sql = "SELECT ReadingTime, Pressure, Temperature FROM gaugedata WHERE WellID = 1 AND DepthID = 1 ORDER BY ReadingTime";
+		// as DirectODBC gives it for a map with the well filter N-1 and the depth filter Upper Gauge
+		const string Sql = "Select `ReadingTime`, `Pressure`, `Temperature` from `gaugedata` Where `DepthID` = 1 AND `WellID` = 1 order by `ReadingTime`";
 		const string Db = "DSN=dNetSample;Uid=dnet;Pwd=dnetpw";
 
 		readonly string dir = Path.Combine(Path.GetTempPath(), "dNetODBC-rt-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;

@@ -14,33 +14,37 @@ static class Ui
 	/// </summary>
 	public static T Drive<T>(Func<T> call, params Func<bool>[] steps)
 	{
-		var queue = new Queue<Func<bool>>(steps);
+		int next = 0;
 		Exception error = null;
 		DateTime deadline = DateTime.Now.AddSeconds(60);
 		var timer = new Timer { Interval = 100 };
 		timer.Tick += delegate
 		{
-			if (queue.Count == 0) return;
-			timer.Stop();
+			// The timer keeps running while a step runs, so a step that opens a modal dialog
+			// (a click) lets the following steps act on it; the step is passed over meanwhile.
+			if (error != null || next >= steps.Length) return;
+			int i = next++;
 			try
 			{
-				if (queue.Peek()()) { queue.Dequeue(); deadline = DateTime.Now.AddSeconds(60); }
-				else if (DateTime.Now > deadline) throw new TimeoutException(steps.Length - queue.Count + 1 + ". step was not done: " + Names());
+				if (steps[i]()) deadline = DateTime.Now.AddSeconds(60);
+				else if (next == i + 1)
+				{
+					next = i;
+					if (DateTime.Now > deadline) throw new TimeoutException(i + 1 + ". step was not done: " + Names());
+				}
 			}
 			catch (Exception ex)
 			{
 				error = error ?? ex;
-				queue.Clear();
 				foreach (Form f in Application.OpenForms.Cast<Form>().Reverse().ToList()) f.Close();
 			}
-			timer.Start();
 		};
 		timer.Start();
 		T result;
 		try { result = call(); }
 		finally { timer.Stop(); timer.Dispose(); }
 		if (error != null) throw new Exception("UI step failed", error);
-		if (queue.Count > 0) throw new Exception(queue.Count + " steps left when the call returned");
+		if (next < steps.Length) throw new Exception(steps.Length - next + " steps left when the call returned");
 		return result;
 	}
 
