@@ -516,7 +516,7 @@ namespace dNetODBC
 			this.ColMandatory});
 			this.DGVFilters.Location = new System.Drawing.Point(10, 174);
 			this.DGVFilters.Name = "DGVFilters";
-			this.DGVFilters.RowHeadersWidth = 70;
+			this.DGVFilters.RowHeadersWidth = 80;
 			this.DGVFilters.Size = new System.Drawing.Size(646, 180);
 			this.DGVFilters.TabIndex = 9;
 			this.DGVFilters.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.DGVFilters_CellValueChanged);
