@@ -1153,7 +1153,8 @@ namespace dNetODBC
 				TList = new ArrayList();
 				MakeQueryList(FilterName,Map,TList);
 
-				CB.Items.Add("Do Not Filter");
+				if(!bForce)
+					CB.Items.Add("Do Not Filter");
 
 				for(int i=0;i < TList.Count;i++)
 					{
@@ -1642,9 +1643,7 @@ namespace dNetODBC
 			    PlotForm Gp = new PlotForm(this);
 
 				Gp.DrawTPRCurves(nColumns,lPoints-1,Points,dTime,VerticalTitle,EngUnit);
-			    Gp.Visible = true;
 			    Show();
-				Gp.Visible = false;
 				Gp.ShowDialog();
 
 				return true;
