@@ -62,8 +62,8 @@ mv -f "$DIR/odbc.ini.new" "$DIR/odbc.ini"
 DISP=${DISPLAY:-}
 if [ -z "$DISP" ] || [ ! -S "/tmp/.X11-unix/X$(d=${DISP#*:}; echo "${d%%.*}")" ]; then
   DISP=:99
-  if ! alive /tmp/.X99-lock && ! [ -S /tmp/.X11-unix/X99 ]; then
-    rm -f /tmp/.X99-lock
+  if ! alive /tmp/.X99-lock; then
+    rm -f /tmp/.X99-lock /tmp/.X11-unix/X99     # left by an Xvfb that was killed
     log "starting Xvfb $DISP"
     setsid nohup Xvfb "$DISP" -screen 0 1280x1024x24 -nolisten tcp </dev/null >"$DIR/xvfb.log" 2>&1 9>&- &
     for _ in $(seq 1 40); do [ -S /tmp/.X11-unix/X99 ] && break; sleep 0.25; done

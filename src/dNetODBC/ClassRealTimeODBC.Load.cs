@@ -13,11 +13,8 @@ namespace dNetODBC
 		//**** runs the map's import SQL again and writes the rows read after szDate szTime to the query file
 		public void LoadODBCData(string TemplatePath, string XmlFileUsed, string SQLImportCommand, string szDate, string szTime, int lMaxRecords)
 		{
-			int iLoop;
 			int lRows;
 			bool bNewFile = bFirstTime || !bAppend;		// the query file starts again
-			string szOutLine;
-			object oValue;
 			DateTime RowTime, StartTime;
 			OdbcConnection MyConn = null;
 			OdbcDataReader reader = null;
@@ -47,12 +44,7 @@ namespace dNetODBC
 				// a new file starts with the header of column names, as the import file does
 				sw = new StreamWriter(QueryFile, bAppend);
 				if(bNewFile)
-				{
-					szOutLine = reader.GetName(0);
-					for(iLoop = 1; iLoop < reader.FieldCount; iLoop++)
-						szOutLine = szOutLine + "," + reader.GetName(iLoop);
-					sw.WriteLine(szOutLine);
-				}
+					sw.WriteLine(ODBCTableForm.ImportLine(reader, true));
 
 				lRows = 0;
 				while(lRows < lMaxRecords && reader.Read())
@@ -61,16 +53,7 @@ namespace dNetODBC
 					if(RowTime <= StartTime)
 						continue;
 					// one line a row as the import writes it: the time, then the data columns
-					for(iLoop = 0; iLoop < reader.FieldCount; iLoop++)
-					{
-						oValue = reader.GetValue(iLoop);
-						if(oValue is DateTime)
-							szOutLine = ((DateTime)oValue).ToString("yyyy-MM-dd HH:mm:ss");
-						else
-							szOutLine = Convert.ToString(oValue, CultureInfo.InvariantCulture);
-						sw.Write(iLoop == 0 ? szOutLine : "," + szOutLine);
-					}
-					sw.WriteLine();
+					sw.WriteLine(ODBCTableForm.ImportLine(reader, false));
 					Timestamp = RowTime;
 					lRows++;
 				}

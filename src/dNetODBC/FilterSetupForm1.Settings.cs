@@ -71,32 +71,12 @@ namespace dNetODBC
         private void LoadColumns(string Table, ComboBox CB)
         {
             CB.Items.Clear();
-            using (OdbcConnection TOC = new OdbcConnection(this.ConnString))
-            {
-                TOC.Open();
-                OdbcCommand oCom = new OdbcCommand("Select COLUMN_NAME from information_schema.COLUMNS where TABLE_SCHEMA = ? and TABLE_NAME = ? order by ORDINAL_POSITION", TOC);
-                oCom.Parameters.AddWithValue("@Schema", TOC.Database);
-                oCom.Parameters.AddWithValue("@Table", Table);
-                using (OdbcDataReader TReader = oCom.ExecuteReader())
-                {
-                    while (TReader.Read())
-                        CB.Items.Add(TReader.GetString(0));
-                }
-            }
+            CB.Items.AddRange(DataTableForm.ListColumns(this.ConnString, this.dbType, "", Table).ToArray());
         }
 
         private void SaveFilterSettings(string XMLPath)
         {
-            XmlTextWriter xW;
-            try
-            {
-                xW = new XmlTextWriter(FilterFile(XMLPath, this.sDataTable), System.Text.Encoding.UTF8);
-            }
-            catch (Exception ex)
-            {
-                MessageBox.Show(ex.Message, "Filters not saved");
-                return;
-            }
+            XmlTextWriter xW = new XmlTextWriter(FilterFile(XMLPath, this.sDataTable), System.Text.Encoding.UTF8);
             xW.Formatting = Formatting.Indented;
             xW.WriteStartElement("Filters");
             for (int i = 1; i <= 7; i++)

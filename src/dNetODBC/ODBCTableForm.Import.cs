@@ -15,9 +15,6 @@ namespace dNetODBC
 	{
 		public ODBCTableForm(ImportType IType, string Conn, string FPath, string PWord, string UID, string TemplatePath, bool bAuto, int iDays, string RFolder, string PSIni)
 		{
-			OdbcCommand oCom;
-			OdbcDataReader TReader;
-
 			InitializeComponent();
 
 			IMportType = IType;
@@ -44,20 +41,15 @@ namespace dNetODBC
 			LBMaxDate.Text = "";
 
 			#region List the tables of the connection's database
-			using(OdbcConnection TOC = new OdbcConnection(ConnStrInst))
-				{
-				TOC.Open();
-				dbType = Utilities.GetDataVendorType(TOC);
+			OdbcConnection TOC = new OdbcConnection(ConnStrInst);
+			TOC.Open();
+			dbType = Utilities.GetDataVendorType(TOC);
+			TOC.Close();
 
-				oCom = new OdbcCommand("Select TABLE_NAME from information_schema.TABLES where TABLE_SCHEMA = ?", TOC);
-				oCom.Parameters.AddWithValue("@Schema", TOC.Database);
-				TReader = oCom.ExecuteReader();
-				while(TReader.Read())
-					{
-					listBox1.Items.Add(TReader.GetString(0));
-					CBTableName.Items.Add(TReader.GetString(0));
-					}
-				TReader.Close();
+			foreach(string Table in DataTableForm.ListTables(ConnStrInst, dbType, String.Empty))
+				{
+				listBox1.Items.Add(Table);
+				CBTableName.Items.Add(Table);
 				}
 			#endregion
 		}
@@ -293,7 +285,6 @@ namespace dNetODBC
 		{
 			string Str;
 			string DateField;
-			object oValue;
 			OdbcCommand oCom;
 			OdbcDataReader TReader;
 			StreamWriter sw;
@@ -325,25 +316,9 @@ namespace dNetODBC
 				TReader = oCom.ExecuteReader();
 				sw = new StreamWriter(PathToWrite);
 
-				Str = TReader.GetName(0);
-				for(int i = 1; i < TReader.FieldCount; i++)
-					Str = Str + "," + TReader.GetName(i);
-				sw.WriteLine(Str);
-
+				sw.WriteLine(ImportLine(TReader, true));
 				while(TReader.Read())
-					{
-					for(int i = 0; i < TReader.FieldCount; i++)
-						{
-						oValue = TReader.GetValue(i);
-						if(oValue is DateTime)
-							Str = ((DateTime)oValue).ToString("yyyy-MM-dd HH:mm:ss");
-						else
-							Str = Convert.ToString(oValue, CultureInfo.InvariantCulture);
-
-						sw.Write(i == 0 ? Str : "," + Str);
-						}
-					sw.WriteLine();
-					}
+					sw.WriteLine(ImportLine(TReader, false));
 
 				sw.Close();
 				TReader.Close();
@@ -352,6 +327,28 @@ namespace dNetODBC
 			FileWritten = PathToWrite;
 			SQLImportCommand = SQL;
 			bImportSuccess = true;
+		}
+
+		/// <summary>
+		/// One line of an import file: the column names, or the row's values (dates as
+		/// yyyy-MM-dd HH:mm:ss, numbers in the invariant culture), comma-joined
+		/// </summary>
+		internal static string ImportLine(IDataRecord Reader, bool bNames)
+		{
+			string Str;
+			string Line = String.Empty;
+			object oValue;
+
+			for(int i = 0; i < Reader.FieldCount; i++)
+				{
+				oValue = bNames ? Reader.GetName(i) : Reader.GetValue(i);
+				if(oValue is DateTime)
+					Str = ((DateTime)oValue).ToString("yyyy-MM-dd HH:mm:ss");
+				else
+					Str = Convert.ToString(oValue, CultureInfo.InvariantCulture);
+				Line = i == 0 ? Str : Line + "," + Str;
+				}
+			return Line;
 		}
 		#endregion
 	}

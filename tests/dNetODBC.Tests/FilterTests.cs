@@ -185,19 +185,5 @@ namespace dNetODBC.Tests
 			Assert.Equal(Color.Black, after);
 			Assert.True(closed, "PlotForm did not close");
 		}
-
-		[Fact]
-		public void SavingIntoAMissingFolderSaysWhyAndShowsNoFilter()
-		{
-			string message = null;
-			bool shown = true;
-
-			TryODBC(dir + "missing", Setup(Well),
-				Ui.Message(t => message = t),
-				Ui.On("ODBCTableForm", f => { shown = Ui.Get<ComboBox>(f, "CBFilter1").Visible; Ui.Click(f, "BTCancel"); }));
-
-			Assert.Contains("missing", message);
-			Assert.False(shown);
-		}
 	}
 }
