@@ -198,20 +198,11 @@ namespace dNetODBC
 				Str = Str + ", " + Utilities.EncloseString(Columns[i], dbType);
 				}
 
-			if(RBUseTable.Checked)
-				Str = Str + " from " + Utilities.EncloseString(listBox1.Text, dbType);
-			else
-				Str = Str + " from (" + TBSQLText.Text + ") Q";
-
-			Str = Str + " where " + Utilities.EncloseString(CBDateFields.Text, dbType) + " >= ? and " + Utilities.EncloseString(CBDateFields.Text, dbType) + " < ?";
-			Str = Str + GenerateWhere(true) + " order by 1";
-
 			using(OdbcConnection TOC = new OdbcConnection(ConnStrInst))
 				{
 				TOC.Open();
-				OdbcCommand oCom = new OdbcCommand(Str, TOC);
-				oCom.Parameters.AddWithValue("@Start", Dt1);
-				oCom.Parameters.AddWithValue("@End", Dt2.AddDays(1));
+				OdbcCommand oCom = DateRangeCommand(TOC, Str + FromClause(RBUseTable.Checked ? listBox1.Text : String.Empty, TBSQLText.Text), CBDateFields.Text, Dt1, Dt2);
+				oCom.CommandText = oCom.CommandText + " order by 1";
 				new OdbcDataAdapter(oCom).Fill(DT);
 				}
 

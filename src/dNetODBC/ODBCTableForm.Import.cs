@@ -157,10 +157,7 @@ namespace dNetODBC
 			OdbcCommand oCom;
 			OdbcDataReader TReader;
 
-			if(Table.Length > 0)
-				From = " from " + Utilities.EncloseString(Table, dbType);
-			else
-				From = " from (" + SQL + ") Q";
+			From = FromClause(Table, SQL);
 
 			using(OdbcConnection TOC = new OdbcConnection(ConnStrInst))
 				{
@@ -184,9 +181,7 @@ namespace dNetODBC
 					EndDate = LBMaxDate.Text;
 					}
 
-				oCom = new OdbcCommand("Select count(*)" + From + " where " + DateColumn + " >= ? and " + DateColumn + " < ?" + GenerateWhere(true), TOC);
-				oCom.Parameters.AddWithValue("@Start", Convert.ToDateTime(StartDate).Date);
-				oCom.Parameters.AddWithValue("@End", Convert.ToDateTime(EndDate).Date.AddDays(1));
+				oCom = DateRangeCommand(TOC, "Select count(*)" + From, DateField, Convert.ToDateTime(StartDate), Convert.ToDateTime(EndDate));
 				LBImportRecords.Text = oCom.ExecuteScalar().ToString();
 				}
 		}
@@ -284,7 +279,6 @@ namespace dNetODBC
 		private void WriteImportFile(string PathToWrite, string TableName, string StartDate, string EndDate, string DateColumn, string[] Columns, string SQL)
 		{
 			string Str;
-			string DateField;
 			OdbcCommand oCom;
 			OdbcDataReader TReader;
 			StreamWriter sw;
@@ -297,20 +291,13 @@ namespace dNetODBC
 					oCom = new OdbcCommand(SQL, TOC);
 				else
 					{
-					DateField = Utilities.EncloseString(DateColumn, dbType);
-					Str = "Select " + DateField;
+					Str = "Select " + Utilities.EncloseString(DateColumn, dbType);
 					foreach(string Column in Columns)
 						Str = Str + ", " + Utilities.EncloseString(Column, dbType);
 
-					if(TableName.Length > 0)
-						Str = Str + " from " + Utilities.EncloseString(TableName, dbType);
-					else
-						Str = Str + " from (" + SQL + ") Q";
-
-					SQL = Str + " where " + DateField + " >= ? and " + DateField + " < ?" + GenerateWhere(true) + " order by " + DateField;
-					oCom = new OdbcCommand(SQL, TOC);
-					oCom.Parameters.AddWithValue("@Start", Convert.ToDateTime(StartDate).Date);
-					oCom.Parameters.AddWithValue("@End", Convert.ToDateTime(EndDate).Date.AddDays(1));
+					oCom = DateRangeCommand(TOC, Str + FromClause(TableName, SQL), DateColumn, Convert.ToDateTime(StartDate), Convert.ToDateTime(EndDate));
+					oCom.CommandText = oCom.CommandText + " order by " + Utilities.EncloseString(DateColumn, dbType);
+					SQL = oCom.CommandText;
 					}
 
 				TReader = oCom.ExecuteReader();
@@ -327,6 +314,30 @@ namespace dNetODBC
 			FileWritten = PathToWrite;
 			SQLImportCommand = SQL;
 			bImportSuccess = true;
+		}
+
+		/// <summary>
+		/// " from " the table, or the query when Table is empty
+		/// </summary>
+		private string FromClause(string Table, string SQL)
+		{
+			if(Table.Length > 0)
+				return " from " + Utilities.EncloseString(Table, dbType);
+			return " from (" + SQL + ") Q";
+		}
+
+		/// <summary>
+		/// SelectFrom limited to the rows of the days from Start to End in DateColumn, and to the
+		/// chosen filters
+		/// </summary>
+		private OdbcCommand DateRangeCommand(OdbcConnection TOC, string SelectFrom, string DateColumn, DateTime Start, DateTime End)
+		{
+			string DateField = Utilities.EncloseString(DateColumn, dbType);
+			OdbcCommand oCom = new OdbcCommand(SelectFrom + " where " + DateField + " >= ? and " + DateField + " < ?" + GenerateWhere(true), TOC);
+
+			oCom.Parameters.AddWithValue("@Start", Start.Date);
+			oCom.Parameters.AddWithValue("@End", End.Date.AddDays(1));
+			return oCom;
 		}
 
 		/// <summary>
