@@ -18,6 +18,13 @@ namespace dNetODBC
             this.sDataTable = DataTable;
             this.XMLPath = XMLPath;
 
+            // The vendor decides how LoadColumns lists a table's columns
+            using (OdbcConnection TOC = new OdbcConnection(ConnStr))
+            {
+                TOC.Open();
+                this.dbType = Utilities.GetDataVendorType(TOC);
+            }
+
             for (i = 1; i <= 7; i++)
             {
                 this.SetComboList("CBTableName" + i, this.LBTables);

@@ -30,6 +30,13 @@ namespace dNetODBC
 
 			if(IMportType == ImportType.ODBC)
 				{
+				// A map import takes every row its filters leave: no date range
+				DTPMinDate.Hide();
+				DTPMaxDate.Hide();
+				LBMinDate.Hide();
+				LBMaxDate.Hide();
+				LBRecords.Hide();
+				LBImportRecords.Hide();
 				TryLoadXMLFiles(false);
 				ShowXMLFiles(false);
 				return;

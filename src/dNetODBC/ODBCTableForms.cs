@@ -365,6 +365,12 @@ namespace dNetODBC
 						XMLPath = TestFolder.SelectedPath.ToString();
 
 						ShowXMLFiles(false);
+						DTPMinDate.Hide();
+						DTPMaxDate.Hide();
+						LBMinDate.Hide();
+						LBMaxDate.Hide();
+						LBRecords.Hide();
+						LBImportRecords.Hide();
 						}							
 					}
 				else
@@ -374,14 +380,6 @@ namespace dNetODBC
 					else
 						XMLPath = @"C:\";
 					}
-
-				// A map import takes every row its filters leave: no date range
-				DTPMinDate.Hide();
-				DTPMaxDate.Hide();
-				LBMinDate.Hide();
-				LBMaxDate.Hide();
-				LBRecords.Hide();
-				LBImportRecords.Hide();
 			}
 			#endregion
 

@@ -180,6 +180,23 @@ namespace dNetODBC.Tests
 			Assert.Empty(Directory.GetFiles(dir));
 		}
 
+		// --- the folder button of the maps, cancelled in table mode, leaves the dates shown ---
+
+		[Fact]
+		public void CancelledFolderButtonKeepsTheDatesShown()
+		{
+			bool[] shown = null;
+			TryODBC(ChooseDsn(), Login("dnetpw"),
+				Ui.On("ODBCTableForm", f => Later(f, () => Ui.Click(f, "BTFolder"))),
+				Ui.On("DialogForm", f => Ui.Click(Ui.Get<FolderBrowserDialog>(f, "owner"), "cancelButton")),
+				Ui.On("ODBCTableForm", f =>
+				{
+					shown = new[] { "DTPMinDate", "DTPMaxDate", "LBMinDate", "LBMaxDate", "LBRecords", "LBImportRecords" }.Select(c => Ui.Get<Control>(f, c).Visible).ToArray();
+					Ui.Click(f, "BTCancel");
+				}));
+			Assert.All(shown, Assert.True);
+		}
+
 		// --- Help in the import form opens the page shipped with the library ---
 
 		[Fact]
