@@ -170,7 +170,8 @@ namespace dNetODBC
 
 		#region Preview
 		/// <summary>
-		/// Plot the selected columns over the chosen dates, with the chosen filters
+		/// Plot the selected columns over the chosen dates, with the chosen filters; in map mode over
+		/// the rows that the map import takes
 		/// </summary>
 		private unsafe void button1_Click(object sender, EventArgs e)
 		{
@@ -178,12 +179,14 @@ namespace dNetODBC
 			int lPoints;
 			double dValue;
 			string[] Columns = new string[cnt];
+			string MapSQL = null;
+			OdbcCommand oCom;
 			DataTable DT = new DataTable();
 			DateTime Dt1 = DTPMinDate.Value.Date;
 			DateTime Dt2 = DTPMaxDate.Value.Date;
 			string Str = "Select " + Utilities.EncloseString(CBDateFields.Text, dbType);
 
-			if(cnt == 0 || CBDateFields.Text.Length == 0)
+			if(cnt == 0 || (CBDateFields.Text.Length == 0 && IMportType != ImportType.ODBC))
 				return;
 
 			if(cnt > PBEngUnit.Length)
@@ -198,11 +201,19 @@ namespace dNetODBC
 				Str = Str + ", " + Utilities.EncloseString(Columns[i], dbType);
 				}
 
+			if(IMportType == ImportType.ODBC && (MapSQL = MapImportCommand(Columns)) == null)
+				return;
+
 			using(OdbcConnection TOC = new OdbcConnection(ConnStrInst))
 				{
 				TOC.Open();
-				OdbcCommand oCom = DateRangeCommand(TOC, Str + FromClause(RBUseTable.Checked ? listBox1.Text : String.Empty, TBSQLText.Text), CBDateFields.Text, Dt1, Dt2);
-				oCom.CommandText = oCom.CommandText + " order by 1";
+				if(IMportType == ImportType.ODBC)
+					oCom = new OdbcCommand(MapSQL, TOC);
+				else
+					{
+					oCom = DateRangeCommand(TOC, Str + FromClause(RBUseTable.Checked ? listBox1.Text : String.Empty, TBSQLText.Text), CBDateFields.Text, Dt1, Dt2);
+					oCom.CommandText = oCom.CommandText + " order by 1";
+					}
 				new OdbcDataAdapter(oCom).Fill(DT);
 				}
 

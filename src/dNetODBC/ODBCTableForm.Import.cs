@@ -231,7 +231,7 @@ namespace dNetODBC
 
 			if(IMportType == ImportType.ODBC)
 				{
-				SQL = MapImportCommand();
+				SQL = MapImportCommand(PBDataField);
 				if(SQL == null)
 					return;
 				DateColumn = String.Empty;

@@ -129,9 +129,10 @@ namespace dNetODBC
 
 		#region Map Import Command
 		/// <summary>
-		/// The SQL that imports the rows the map's filters leave; null when a mandatory filter is empty
+		/// The SQL that selects the time and the columns of the rows the map's filters leave; null when
+		/// a mandatory filter is empty
 		/// </summary>
-		private string MapImportCommand()
+		private string MapImportCommand(string[] Columns)
 		{
 			string Str;
 
@@ -139,8 +140,8 @@ namespace dNetODBC
 				return null;
 
 			Str = "Select " + Utilities.EncloseString(PBTimeField, dbType);
-			for(int i = 0; i < iPBNoOfDataFields; i++)
-				Str = Str + ", " + Utilities.EncloseString(PBDataField[i], dbType);
+			foreach(string Column in Columns)
+				Str = Str + ", " + Utilities.EncloseString(Column, dbType);
 
 			Str = Str + " from " + Utilities.EncloseString(PBDataTable, dbType);
 			Str = Str + GenerateWherePB(false, GetLastFilterUsed(), true);

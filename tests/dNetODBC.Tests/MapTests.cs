@@ -1,7 +1,8 @@
 /*
  * Mappings (issue 5): a map made in MapForm (SetupMappings) opens again with every value and is
- * read by ClassRealTimeODBC.ReadXML; DirectODBC imports through a map with chained filters; the
- * folder button's choice is the folder SetupMappings uses. Sample database: DSN dNetSample.
+ * read by ClassRealTimeODBC.ReadXML; DirectODBC imports through a map with chained filters, and its
+ * Preview plots the chosen well at the chosen depth; the folder button's choice is the folder
+ * SetupMappings uses. Sample database: DSN dNetSample.
  */
 using System;
 using System.Collections.Generic;
@@ -160,6 +161,50 @@ namespace dNetODBC.Tests
 		}
 
 		[Fact]
+		public void PreviewPlotsTheChosenWellAtTheChosenDepth()
+		{
+			File.WriteAllText(Path.Combine(dir, "Gauges.xml"), MapXml);
+			Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("EPS").CreateSubKey(panini).CreateSubKey("Configuration").SetValue("PanSys-ODBC-Xml", dir);
+			string newfile = "", sql = "", xmlUsed = "";
+			List<List<double>> xs = null, ys = null;
+
+			Ui.Drive(() => odbc.DirectODBC(0, 0, dir + "/", ref newfile, dir, "*.csv", dir, ref sql, ref xmlUsed, panini),
+				Ui.On("ODBCTableForm", f => Later(f, () => Ui.Pick(f, "listBox1", "Gauges"))),
+				Login(),
+				Ui.On("ODBCTableForm", f =>
+				{
+					Ui.Pick(f, "CBFilter5", "N-2");
+					Ui.Pick(f, "CBFilter6", "Lower Gauge");
+					Ui.Pick(f, "LBColumns", "Temperature");
+					Later(f, () => Ui.Click(f, "button1"));
+				}),
+				Ui.On("PlotForm", f =>
+				{
+					var plot = Ui.Get<AxiPlotLibrary.AxiPlotX>(f, "axiPlotX1");
+					xs = Ui.Get<List<List<double>>>(plot, "Xs");
+					ys = Ui.Get<List<List<double>>>(plot, "Ys");
+					f.Close();
+				}),
+				Ui.On("ODBCTableForm", f => Ui.Click(f, "BTCancel")));
+
+			var time = new List<double>();
+			var values = new List<double>();
+			using (var conn = new OdbcConnection("DSN=dNetSample;Uid=dnet;Pwd=dnetpw"))
+			{
+				conn.Open();
+				using (var r = new OdbcCommand("SELECT ReadingTime, Temperature FROM gaugedata WHERE WellID = 2 AND DepthID = 2 ORDER BY ReadingTime", conn).ExecuteReader())
+					while (r.Read())
+					{
+						time.Add(r.GetDateTime(0).ToOADate());
+						values.Add(r.GetDouble(1));
+					}
+			}
+			Assert.Equal(120, time.Count);
+			Assert.Equal(new[] { time }, xs);
+			Assert.Equal(new[] { values }, ys);
+		}
+
+		[Fact]
 		public void TheFolderButtonsChoiceIsTheFolderOfSetupMappings()
 		{
 			string other = Path.Combine(dir, "other");
@@ -184,11 +229,13 @@ namespace dNetODBC.Tests
 			Assert.Equal(new[] { "Other" }, mapped);
 		}
 
-		// Field (filter 4) narrows Well (filter 5, the data table's well ID, mandatory)
+		// Field (filter 4) narrows Well (filter 5, the data table's well ID, mandatory); Depth (filter 6,
+		// the data table's depth ID)
 		const string MapXml = @"<Map><Settings><Connection>DSN=dNetSample</Connection><Description>Sample gauges</Description>
 <Parameter/><Server/><Database/><UID/><PW/></Settings><Filters>" + Empty + Empty + Empty + @"
 <F><Name>Field</Name><Schema/><Table>fields</Table><NameField>FieldName</NameField><IDField>FieldID</IDField><LinkField/><Mandatory>false</Mandatory></F>
-<F><Name>Well</Name><Schema/><Table>wells</Table><NameField>WellName</NameField><IDField>WellID</IDField><LinkField>FieldID</LinkField><Mandatory>true</Mandatory></F>" + Empty + @"
+<F><Name>Well</Name><Schema/><Table>wells</Table><NameField>WellName</NameField><IDField>WellID</IDField><LinkField>FieldID</LinkField><Mandatory>true</Mandatory></F>
+<F><Name>Depth</Name><Schema/><Table>depths</Table><NameField>DepthName</NameField><IDField>DepthID</IDField><LinkField/><Mandatory>false</Mandatory></F>
 <Data><DataTable>gaugedata</DataTable><RefFieldID>WellID</RefFieldID><RefDepthID>DepthID</RefDepthID><TimeField>ReadingTime</TimeField><Schema/>
 <NoOfColumns>2</NoOfColumns><DataField>Pressure</DataField><GaugeMeasure>Pressure</GaugeMeasure><EngUnit>psia</EngUnit>
 <DataField>Temperature</DataField><GaugeMeasure>Temperature</GaugeMeasure><EngUnit>deg F</EngUnit></Data></Filters></Map>";
