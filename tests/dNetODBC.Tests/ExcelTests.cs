@@ -42,16 +42,17 @@ namespace dNetODBC.Tests
 
         // --- which sheets are offered ---
 
-        [Theory, InlineData("xlsx"), InlineData("xls")]
-        public void OffersOnlySheetsOfMoreThanTwoRows(string ext)
+        [Fact]
+        public void OffersOnlySheetsOfMoreThanTwoRows()
         {
             string[] offered = null;
-            Convert(ext, Dialog(f => { offered = Ui.Get<ListBox>(f, "listBox1").Items.Cast<string>().ToArray(); Ui.Click(f, "BTCancel"); }), out _);
+            Convert("xls", Dialog(f => { offered = Ui.Get<ListBox>(f, "listBox1").Items.Cast<string>().ToArray(); Ui.Click(f, "BTCancel"); }), out _);
             Assert.Equal(new[] { "'My Sheet$'", "Data$" }, offered);
         }
 
         // --- what is written ---
 
+        // Both extensions: each picks its provider's connection string, with HDR=No and HDR=Yes
         [Theory, InlineData("xlsx"), InlineData("xls")]
         public void HeaderRowIsNotWrittenWhenChecked(string ext)
         {
@@ -61,27 +62,21 @@ namespace dNetODBC.Tests
             Assert.DoesNotContain(data, l => l.StartsWith("Date"));
         }
 
-        [Theory, InlineData("xlsx"), InlineData("xls")]
-        public void BlankRowsAreDropped(string ext)
-        {
-            Convert(ext, Pick("Data$", true), out string[] lines);
-            Assert.Equal(3, lines.Length);
-        }
-
-        [Theory, InlineData("xlsx"), InlineData("xls")]
-        public void DatesAndNumbersComeOutAsConvertXLToCSVFormatsThem(string ext)
+        [Fact]
+        public void DatesAndNumbersComeOutAsConvertXLToCSVFormatsThem()
         {
             // Two dates in the middle row: a date keeps its date part, a time (year 1899) its time.
-            Assert.Equal(0, Convert(ext, Pick("Data$", true), out string[] lines));
+            Assert.Equal(0, Convert("xls", Pick("Data$", true), out string[] lines));
+            Assert.Equal(3, lines.Length);      // the blank row is dropped
             Assert.Equal(new[] { "1/15/2020,8:30:00 AM,1.5,a", "1/16/2020,9:45:00 AM,2,b", "1/17/2020,10:00:00 AM,3.25,c" }, lines);
         }
 
         // --- cancel ---
 
-        [Theory, InlineData("xlsx"), InlineData("xls")]
-        public void CancelReturnsMinusOneAndWritesNothing(string ext)
+        [Fact]
+        public void CancelReturnsMinusOneAndWritesNothing()
         {
-            Assert.Equal(-1, Convert(ext, Dialog(f => Ui.Click(f, "BTCancel")), out string[] lines));
+            Assert.Equal(-1, Convert("xls", Dialog(f => Ui.Click(f, "BTCancel")), out string[] lines));
             Assert.Null(lines);
         }
 

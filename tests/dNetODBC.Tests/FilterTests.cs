@@ -56,6 +56,12 @@ namespace dNetODBC.Tests
 			return Ui.Drive(() => new CdNetODBCInterface().TryODBC(0, 0, dir, templates, "*.csv", dir, ref newfile), all.ToArray());
 		}
 
+		// A step on the import form once LoadOptionalFilters, after Setup's Save, has filled the filter rows
+		static Func<bool> Filtered(Action<Form> act)
+		{
+			return Ui.On("ODBCTableForm", f => Ui.Get<ComboBox>(f, "CBFilter1").Items.Count > 0, act);
+		}
+
 		// Fills the rows of FilterSetupForm1 (name, table, column, map, "show") and saves them
 		static Func<bool> Setup(params string[][] rows)
 		{
@@ -81,7 +87,7 @@ namespace dNetODBC.Tests
 			bool depthShown = true;
 
 			TryODBC(dir, Setup(Well, Depth),
-				Ui.On("ODBCTableForm", f =>
+				Filtered(f =>
 				{
 					shown = new[] { Text(f, "TBFilterName1") }.Concat(Ui.Get<ComboBox>(f, "CBFilter1").Items.Cast<string>()).ToArray();
 					depthShown = Ui.Get<ComboBox>(f, "CBFilter2").Visible;
@@ -107,7 +113,7 @@ namespace dNetODBC.Tests
 			string[] counts = null;
 
 			int ret = TryODBC(dir, Setup(Well),
-				Ui.On("ODBCTableForm", f =>
+				Filtered(f =>
 				{
 					Ui.Pick(f, "CBFilter1", "N-2");
 					string one = Text(f, "LBImportRecords");
@@ -137,7 +143,7 @@ namespace dNetODBC.Tests
 			bool closed = false;
 
 			TryODBC(dir, Setup(Well, new[] { "Depth", "depths", "DepthName", "DepthID", "show" }),
-				Ui.On("ODBCTableForm", f =>
+				Filtered(f =>
 				{
 					Ui.Pick(f, "CBFilter1", "N-2");
 					Ui.Pick(f, "CBFilter2", "Lower Gauge");

@@ -125,18 +125,15 @@ namespace dNetODBC.Tests
 					Later(f, () => Ui.Pick(f, "listBox1", "Gauges"));
 				}),
 				Login(),
-				() =>
+				Ui.On("ODBCTableForm", f => Ui.Get<ListBox>(f, "LBColumns").Items.Count > 0, f =>
 				{
-					Form f = Ui.Find("ODBCTableForm");
-					if (f == null || Ui.Get<ListBox>(f, "LBColumns").Items.Count == 0) return false;
 					shown = Ui.Get<TextBox>(f, "TBMapDescription").Text + ": " + string.Join(",", Ui.Get<ListBox>(f, "LBColumns").Items.Cast<object>());
 					allWells = Items(f, "CBFilter5");
 					Ui.Pick(f, "CBFilter4", "North Field");
 					northWells = Items(f, "CBFilter5");
 					Ui.Get<ComboBox>(f, "CBFilter5").SelectedIndex = -1;		// the mandatory well left empty
 					Later(f, () => Ui.Click(f, "BTImport"));
-					return true;
-				},
+				}),
 				Ui.Message(t => message = t),
 				Ui.On("ODBCTableForm", f => { Ui.Pick(f, "CBFilter5", "N-2"); Later(f, () => Ui.Click(f, "BTImport")); }),
 				Ui.On("NewFileForm", f => { Ui.Type(f, "TBFileName", "n2.csv"); Ui.Click(f, "BTOK"); }));

@@ -1,11 +1,14 @@
 // Drives the library's modal dialogs from a test: a WinForms timer on the calling thread runs
 // each step while ShowDialog pumps messages; a step is tried again on later ticks until it
-// returns true.
+// returns true. Tests share static state in the library and show forms, so they run one at a time.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 static class Ui
 {
@@ -54,19 +57,31 @@ static class Ui
 	}
 
 	/// <summary>
-	/// The topmost open form of that type name, or null.
+	/// The topmost shown form when it is of that type name, else null: a form under a dialog is
+	/// not found until the dialog has closed and the code that opened it has gone on.
 	/// </summary>
 	public static Form Find(string typeName)
 	{
-		return Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == typeName && f.Visible);
+		Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
+		return top != null && top.GetType().Name == typeName ? top : null;
 	}
 
 	/// <summary>
-	/// A step acting on the topmost open form of that type name once it is shown.
+	/// A step acting on the form of that type name once it is the topmost shown form.
 	/// </summary>
 	public static Func<bool> On(string typeName, Action<Form> act)
 	{
-		return () => { Form f = Find(typeName); if (f == null) return false; act(f); return true; };
+		return On(typeName, f => true, act);
+	}
+
+	/// <summary>
+	/// A step acting on the form of that type name once it is the topmost shown form and ready
+	/// says that what the step acts on is filled (code that goes on after a dialog may let the
+	/// timer tick through Application.DoEvents before it fills the form).
+	/// </summary>
+	public static Func<bool> On(string typeName, Func<Form, bool> ready, Action<Form> act)
+	{
+		return () => { Form f = Find(typeName); if (f == null || !ready(f)) return false; act(f); return true; };
 	}
 
 	/// <summary>
