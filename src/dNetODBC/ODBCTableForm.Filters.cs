@@ -189,12 +189,6 @@ namespace dNetODBC
 			if(cnt == 0 || (CBDateFields.Text.Length == 0 && IMportType != ImportType.ODBC))
 				return;
 
-			if(cnt > PBEngUnit.Length)
-				{
-				MessageBox.Show("Too many curves to plot...");
-				return;
-				}
-
 			for(int i = 0; i < cnt; i++)
 				{
 				Columns[i] = LBColumns.SelectedItems[i].ToString();

@@ -1635,7 +1635,7 @@ namespace dNetODBC
                     VerticalTitle[i] = "Column [";
                     VerticalTitle[i] = VerticalTitle[i] + Columns[i];
                     VerticalTitle[i] = VerticalTitle[i] + " ]";
-			        EngUnit[i] = PBEngUnit[i];
+			        EngUnit[i] = Array.IndexOf(PBDataField, Columns[i]) < 0 ? String.Empty : PBEngUnit[Array.IndexOf(PBDataField, Columns[i])];
                     }                
 
 			    PlotForm Gp = new PlotForm(this);

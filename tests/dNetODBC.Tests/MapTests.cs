@@ -13,7 +13,6 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
-using Microsoft.Win32;
 using Xunit;
 
 namespace dNetODBC.Tests
@@ -32,7 +31,6 @@ namespace dNetODBC.Tests
 		public void Dispose()
 		{
 			Directory.Delete(dir, true);
-			Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("EPS").DeleteSubKeyTree(panini, false);
 		}
 
 		[Fact]
@@ -114,7 +112,6 @@ namespace dNetODBC.Tests
 		public void DirectODBCChainsTheFiltersAndImportsOnlyTheChosenWell()
 		{
 			File.WriteAllText(Path.Combine(dir, "Gauges.xml"), MapXml);
-			Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("EPS").CreateSubKey(panini).CreateSubKey("Configuration").SetValue("PanSys-ODBC-Xml", dir);
 			string newfile = "", sql = "", xmlUsed = "", message = null, shown = null;
 			string[] allWells = null, northWells = null;
 
@@ -122,8 +119,10 @@ namespace dNetODBC.Tests
 				Ui.On("ODBCTableForm", f =>
 				{
 					Assert.False(Ui.Get<Control>(f, "DTPMinDate").Visible);
-					Later(f, () => Ui.Pick(f, "listBox1", "Gauges"));
+					Later(f, () => Ui.Click(f, "BTFolder"));
 				}),
+				ChooseFolder(dir),
+				Ui.On("ODBCTableForm", f => Later(f, () => Ui.Pick(f, "listBox1", "Gauges"))),
 				Login(),
 				Ui.On("ODBCTableForm", f => Ui.Get<ListBox>(f, "LBColumns").Items.Count > 0, f =>
 				{
@@ -161,11 +160,13 @@ namespace dNetODBC.Tests
 		public void PreviewPlotsTheChosenWellAtTheChosenDepth()
 		{
 			File.WriteAllText(Path.Combine(dir, "Gauges.xml"), MapXml);
-			Registry.CurrentUser.CreateSubKey("Software").CreateSubKey("EPS").CreateSubKey(panini).CreateSubKey("Configuration").SetValue("PanSys-ODBC-Xml", dir);
 			string newfile = "", sql = "", xmlUsed = "";
 			List<List<double>> xs = null, ys = null;
+			List<string> titles = null;
 
 			Ui.Drive(() => odbc.DirectODBC(0, 0, dir + "/", ref newfile, dir, "*.csv", dir, ref sql, ref xmlUsed, panini),
+				Ui.On("ODBCTableForm", f => Later(f, () => Ui.Click(f, "BTFolder"))),
+				ChooseFolder(dir),
 				Ui.On("ODBCTableForm", f => Later(f, () => Ui.Pick(f, "listBox1", "Gauges"))),
 				Login(),
 				Ui.On("ODBCTableForm", f =>
@@ -180,6 +181,7 @@ namespace dNetODBC.Tests
 					var plot = Ui.Get<AxiPlotLibrary.AxiPlotX>(f, "axiPlotX1");
 					xs = Ui.Get<List<List<double>>>(plot, "Xs");
 					ys = Ui.Get<List<List<double>>>(plot, "Ys");
+					titles = Ui.Get<List<string>>(plot, "Titles");
 					f.Close();
 				}),
 				Ui.On("ODBCTableForm", f => Ui.Click(f, "BTCancel")));
@@ -199,6 +201,7 @@ namespace dNetODBC.Tests
 			Assert.Equal(120, time.Count);
 			Assert.Equal(new[] { time }, xs);
 			Assert.Equal(new[] { values }, ys);
+			Assert.Equal(new[] { "Column [Temperature ] deg F" }, titles);
 		}
 
 		[Fact]
@@ -212,12 +215,7 @@ namespace dNetODBC.Tests
 
 			Ui.Drive(() => odbc.DirectODBC(0, 0, dir + "/", ref newfile, dir, "*.csv", dir, ref sql, ref xmlUsed, panini),
 				Ui.On("ODBCTableForm", f => Later(f, () => Ui.Click(f, "BTFolder"))),
-				Ui.On("DialogForm", f =>
-				{
-					FolderBrowserDialog d = Ui.Get<FolderBrowserDialog>(f, "owner");
-					d.SelectedPath = other;
-					Ui.Click(d, "okButton");
-				}),
+				ChooseFolder(other),
 				Ui.On("ODBCTableForm", f => { listed = Items(f, "listBox1"); Ui.Click(f, "BTCancel"); }));
 			Ui.Drive(() => odbc.SetupMappings(dir, ref newfile, dir, "", dir, panini),
 				Ui.On("MapForm", f => { mapped = Items(f, "LBMaps"); Ui.Click(f, "BTClose"); }));
@@ -260,6 +258,16 @@ namespace dNetODBC.Tests
 		static Func<bool> PickDsn()
 		{
 			return Ui.On("GetDSNForm", f => { Ui.Pick(f, "listBox1", "dNetSample "); Ui.Click(f, "BTOK"); });
+		}
+
+		static Func<bool> ChooseFolder(string folder)
+		{
+			return Ui.On("DialogForm", f =>
+			{
+				FolderBrowserDialog d = Ui.Get<FolderBrowserDialog>(f, "owner");
+				d.SelectedPath = folder;
+				Ui.Click(d, "okButton");
+			});
 		}
 
 		static Func<bool> Login()
