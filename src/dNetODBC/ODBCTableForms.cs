@@ -1635,7 +1635,8 @@ namespace dNetODBC
                     VerticalTitle[i] = "Column [";
                     VerticalTitle[i] = VerticalTitle[i] + Columns[i];
                     VerticalTitle[i] = VerticalTitle[i] + " ]";
-			        EngUnit[i] = Array.IndexOf(PBDataField, Columns[i]) < 0 ? String.Empty : PBEngUnit[Array.IndexOf(PBDataField, Columns[i])];
+			        int iField = Array.IndexOf(PBDataField, Columns[i]);
+			        EngUnit[i] = iField < 0 ? String.Empty : PBEngUnit[iField];
                     }                
 
 			    PlotForm Gp = new PlotForm(this);
