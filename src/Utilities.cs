@@ -27,14 +27,19 @@ class Utilities : IDisposable
 
    myCommand = new OdbcCommand(strLanguageCommand, myConnection);
    myCommand.ExecuteNonQuery();
+   myCommand.Dispose();
    myCommand = new OdbcCommand(strTerritoryCommand, myConnection);
    myCommand.ExecuteNonQuery();
+   myCommand.Dispose();
    myCommand = new OdbcCommand(strTimeStampFormatCommand, myConnection);
    myCommand.ExecuteNonQuery();
+   myCommand.Dispose();
    myCommand = new OdbcCommand(strTimeStampTZFormatCommand, myConnection);
    myCommand.ExecuteNonQuery();
+   myCommand.Dispose();
    myCommand = new OdbcCommand(strNumericFormatCommand, myConnection);
    myCommand.ExecuteNonQuery();
+   myCommand.Dispose();
   }
   catch (Exception er)
   {

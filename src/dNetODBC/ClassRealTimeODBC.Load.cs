@@ -20,9 +20,6 @@ namespace dNetODBC
 			OdbcDataReader reader = null;
 			StreamWriter sw = null;
 
-			DataField = new string[100];
-			GaugeMeasure = new string[100];
-			EngUnit = new string[100];
 			ReadXML(XmlFileUsed);
 
 			if(bFirstTime)

@@ -132,6 +132,9 @@ internal partial class ClassRealTimeODBC : IDisposable
 		szNoOfColumns = xmlReader.ReadElementString();
 
 		iNoOfDataFields = Convert.ToInt32(szNoOfColumns);
+		DataField = new string[iNoOfDataFields];
+		GaugeMeasure = new string[iNoOfDataFields];
+		EngUnit = new string[iNoOfDataFields];
 
 		for(iLoop = 0; iLoop < iNoOfDataFields; iLoop++)
 		{

@@ -183,7 +183,6 @@ namespace dNetODBC
                 EngCell.Items.Add("m3/dia (20C)");
                 EngCell.Items.Add("T.m3-Vn/day");
                 EngCell.Items.Add("m3/s");
-                EngCell.Items.Add("m3/day");
                 EngCell.Items.Add("cm3/sec");
             }
 
@@ -714,6 +713,9 @@ namespace dNetODBC
             TimeField = this.CBTimeField.Text;
             Schema = this.CBSchemaTables.Text;
             iNoDataFields = DGV.RowCount;
+            DataField = new string[iNoDataFields];
+            GaugeMeasure = new string[iNoDataFields];
+            EngUnit = new string[iNoDataFields];
 
             for (i = 0; i < iNoDataFields; i++)
             {

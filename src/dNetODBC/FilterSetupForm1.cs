@@ -80,7 +80,7 @@ namespace dNetODBC
             RMSForm.CreateComboBox("CBTableName", this.label2.Left, num, 0x11a, iNumber, this.panel2);
             RMSForm.CreateComboBox("CBColumnName", this.label3.Left, num, 0xb6, iNumber, this.panel2);
             RMSForm.CreateComboBox("CBMapName", this.label4.Left, num, this.label4.Width, iNumber, this.panel2);
-            this.SetComboList("TBFilterName1", this.LBTables);
+            this.SetComboList("CBTableName" + iNumber, this.LBTables);
         }
 
         private void BTAdd_Click(object sender, EventArgs e)

@@ -637,7 +637,12 @@ class ShowStatus : IDisposable
         {
             // free up here
             if (Proc != null)
-                Proc.Kill();
+            {
+                // The user may have closed the status program already
+                if (!Proc.HasExited)
+                    Proc.Kill();
+                Proc.Dispose();
+            }
         }
     }
 

@@ -119,6 +119,8 @@ namespace dNetODBC
 			String StrExe = null;
 
 			// A new Process is created on each click, so polling follows only the latest launch.
+			if (Proc != null)
+				Proc.Dispose();
 			Proc = new System.Diagnostics.Process();
 			StrExe = "ODBCAD32.exe";	
 			Proc.StartInfo.FileName = StrExe;
@@ -154,6 +156,8 @@ namespace dNetODBC
 				{
 					components.Dispose();
 				}
+				if (Proc != null)
+					Proc.Dispose();
 			}
 			base.Dispose( disposing );
 		}

@@ -190,6 +190,11 @@ namespace dNetODBC
 				string TDate;
 				string TValue;
 
+				// The Oracle login comes from the Configuration key that holds the XML folder (TryLoadXMLFiles)
+				RegistryKey Config = Registry.CurrentUser.CreateSubKey("Software\\EPS\\" + PSINI + "\\Configuration");
+				string OracleLogin = ";Uid=" + Config.GetValue("Oracle-Uid", "") + ";Pwd=" + Config.GetValue("Oracle-Pwd", "");
+				Config.Close();
+
 				sSQL = "DSN=ACCESS 2007";
 				sSQL += ";Uid=";            
 				sSQL += ";Pwd=";     
@@ -197,8 +202,7 @@ namespace dNetODBC
 				OC.Open();
 
 				sSQL = "DSN=Oracle";  
-				sSQL += ";Uid=system";      
-				sSQL += ";Pwd=<oracle-password>";     
+				sSQL += OracleLogin;
 				TOC  =  new OdbcConnection(sSQL);
 				TOC.Open();
 
@@ -248,8 +252,7 @@ namespace dNetODBC
 								TOC.Close();
 									
 								sSQL = "DSN=Oracle";  
-								sSQL = sSQL + ";Uid=system";      
-								sSQL = sSQL + ";Pwd=<oracle-password>";     
+								sSQL = sSQL + OracleLogin;
 								TOC  =  new OdbcConnection(sSQL);
 								TOC.Open();							
 							}						
@@ -547,15 +550,16 @@ namespace dNetODBC
 					Str = Str + File;
 					Str = Str + ".xml";
 
-					xL = XmlReader.Create(Str);
+					using(xL = XmlReader.Create(Str))
+					{
+						xL.ReadStartElement();
 
-					xL.ReadStartElement();
-
-					xL.ReadStartElement();
-					DSN = xL.ReadElementString();
-					Str = xL.ReadElementString();
-					xL.Close();
-					return Str;
+						xL.ReadStartElement();
+						DSN = xL.ReadElementString();
+						Str = xL.ReadElementString();
+						xL.Close();
+						return Str;
+					}
 				#endregion
 			}
 			#endregion
@@ -677,7 +681,7 @@ namespace dNetODBC
 				XFilter XF = new XFilter();
 				bool bDoNotFilter = false;
 
-			for(int i = iStart + 1; i < 6; i++)
+			for(int i = iStart + 1; i < 7; i++)
 				{
 				switch (i)
 					{
@@ -1151,6 +1155,7 @@ namespace dNetODBC
 				TList = new ArrayList();
 				MakeQueryList(FilterName,Map,TList);
 
+				CB.Items.Clear();
 				if(!bForce)
 					CB.Items.Add("Do Not Filter");
 
@@ -1403,17 +1408,17 @@ namespace dNetODBC
 						continue;						
 
 
-					if ((j == 0) && (bStart == false))
-						Str = Str + " Where " ;     
-					else
-						Str = Str + " AND ";     
-
 					Str2 = SearchTableIndirect(XF.Table, TCB.Text.ToString(), XF.Map, XF.Column, XF.bNumericColumn);
 					if(Str2 == String.Empty)
 						continue;
 
 					if(XF.bNumericMap && !IsNumericLiteral(Str2))
 						continue;
+
+					if ((j == 0) && (bStart == false))
+						Str = Str + " Where " ;     
+					else
+						Str = Str + " AND ";     
 					
 					Str = Str + XF.Map;
 					Str = Str + " = " ;
@@ -1603,8 +1608,8 @@ namespace dNetODBC
 				else
 					{	
 				    bool bShowOK = ShowPlot(PF, cnt, lPoints, Columns, Dt1, Dt2, bSQL, Points, dTime);	
-					System.Windows.Forms.Cursor.Current = oldCursor;
 					}
+				System.Windows.Forms.Cursor.Current = oldCursor;
 			}
 			#endregion
 

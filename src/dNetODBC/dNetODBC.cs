@@ -61,6 +61,7 @@ namespace dNetODBC
             else
                 retval = 0;
 
+            odbcForm.Dispose();
             return retval;
         }
 
@@ -146,6 +147,10 @@ namespace dNetODBC
             oReg4 = oReg3.CreateSubKey("Configuration");
 
             oTagValue = oReg4.GetValue("PanSys-ODBC-Xml");
+            oReg4.Close();
+            oReg3.Close();
+            oReg2.Close();
+            oReg1.Close();
             SpecialPath = string.Copy(templatePath);
             // A stored "PanSys-ODBC-Xml" value replaces templatePath and gets a trailing
             // backslash. Without that value, templatePath is used as given, with no backslash
@@ -363,6 +368,8 @@ namespace dNetODBC
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                if (sw != null)
+                    sw.Close();
                 if (MyConnection != null)
                     MyConnection.Close();
                 retval = -1;
