@@ -135,6 +135,36 @@ namespace dNetODBC.Tests
 			Assert.All(lines.Skip(1), l => Assert.EndsWith(",2", l));
 		}
 
+		// A name whose lookup finds no key (the pad listed first has no well yet) filters nothing
+		[Fact]
+		public void NameWithoutAKeyLeavesNoDanglingAnd()
+		{
+			string count = null;
+			Sql("CREATE TABLE pads (PadName VARCHAR(40), WellID INT)", "INSERT INTO pads VALUES ('Pad 2', NULL), ('Pad 2', 2)");
+			try
+			{
+				TryODBC(dir, Setup(new[] { "Pad", "pads", "PadName", "WellID", "show" }),
+					Filtered(f =>
+					{
+						Ui.Pick(f, "CBFilter1", "Pad 2");
+						count = Text(f, "LBImportRecords");
+						Ui.Click(f, "BTCancel");
+					}));
+			}
+			finally { Sql("DROP TABLE pads"); }
+			Assert.Equal("960", count);
+		}
+
+		static void Sql(params string[] commands)
+		{
+			using (var conn = new OdbcConnection("DSN=dNetSample;Uid=dnet;Pwd=dnetpw"))
+			{
+				conn.Open();
+				foreach (string c in commands)
+					new OdbcCommand(c, conn).ExecuteNonQuery();
+			}
+		}
+
 		[Fact]
 		public void PreviewPlotsTheDatabaseValuesAndPrintSwapsToWhite()
 		{

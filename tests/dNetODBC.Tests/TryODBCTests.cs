@@ -217,6 +217,18 @@ namespace dNetODBC.Tests
 			Assert.Contains("Import by DSN and table", File.ReadAllText(page));
 		}
 
+		// --- the status program that ShowStatus runs during an import, closed by the user first ---
+
+		[Fact]
+		public void StatusProgramClosedFirstIsReleasedWithoutError()
+		{
+			var status = (IDisposable)Activator.CreateInstance(typeof(CdNetODBCInterface).Assembly.GetType("ShowStatus"), runFolder);
+			var proc = Ui.Get<System.Diagnostics.Process>(status, "Proc");
+			proc.Kill();
+			proc.WaitForExit();
+			status.Dispose();
+		}
+
 		// --- the administrator button: the list is read again when it exits ---
 
 		[Fact]
