@@ -99,8 +99,6 @@ namespace dNetODBC.Tests
 
 			Type t = typeof(CdNetODBCInterface).Assembly.GetType("dNetODBC.ClassRealTimeODBC");
 			object rt = Activator.CreateInstance(t);
-			foreach (string a in new[] { "DataField", "GaugeMeasure", "EngUnit" })
-				t.GetField(a, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(rt, new string[10]);
 			t.GetMethod("ReadXML", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(rt, new object[] { file });
 			Assert.Equal("DSN=dNetSample;Uid=dnet;Pwd=dnetpw", Field<string>(rt, "ConnStrInst"));
 			Assert.Equal(2, Field<int>(rt, "iNoOfDataFields"));
