@@ -16,7 +16,6 @@ class Utilities : IDisposable
   string strTimeStampFormatCommand=null;
   string strTimeStampTZFormatCommand=null;
   string strNumericFormatCommand=null;
-  Exception ex=null;
   try 
   {
    strLanguageCommand="alter session set NLS_LANGUAGE = \'AMERICAN\'";
@@ -41,9 +40,8 @@ class Utilities : IDisposable
    myCommand.ExecuteNonQuery();
    myCommand.Dispose();
   }
-  catch (Exception er)
+  catch (Exception ex)
   {
-   ex=er;
    MessageBox.Show(ex.Message);
   }
  }
@@ -51,9 +49,7 @@ class Utilities : IDisposable
  public static string ConvertToRMSDateString(string SDt)
  {
   string RetString=null;
-  string MyString;
   DateTime MyDate;
-  MyDate=new DateTime();
   
   MyDate=Convert.ToDateTime(SDt);
   RetString=MyDate.Year.ToString();
@@ -61,17 +57,13 @@ class Utilities : IDisposable
   RetString+=MyDate.Month.ToString();
   RetString+="-";
   RetString+=MyDate.Day.ToString();
-  MyString=RetString;
-  return MyString;
+  return RetString;
  }
 
  public static string MakeDateRange(DBType dbType, string DateField, string StartDate, string EndDate)
  {
   string RetString=null;
   string strQuote=null;
-  string MyString;
-  DateTime MyDate;
-  MyDate=new DateTime();
   if(dbType==DBType.MYSQL)
   {
    RetString=" >= \'";
@@ -128,12 +120,10 @@ class Utilities : IDisposable
    RetString+=" 23:59:59";
    RetString+=strQuote;
   }
-  MyString=RetString;
-  return MyString; 
+  return RetString; 
  }
  public static string ConvertToOracleTime(string sTime, bool bPM)
  {
-  bool t=true;
   string RetString;
   int i_hour;
   string str=null;
@@ -157,7 +147,7 @@ class Utilities : IDisposable
   RetString=RetString.Remove(0,2);
   RetString=RetString.Insert(0,str);
   RetString+=".000 ";
-  if(bPM==t)
+  if(bPM)
   {
    RetString+="PM";
   }
@@ -179,12 +169,7 @@ class Utilities : IDisposable
   sLoc=null;
   RetString=null;
   int iTestDate=0;
-  Exception ex=null;
-  string MyString;
-  DateTime datTest;
-  datTest=new DateTime();
 
-  iTestDate=0;
   try
   {
    sDay=string.Empty;
@@ -262,24 +247,19 @@ class Utilities : IDisposable
    RetString+="-";
    RetString+=sYear;
   }
-  catch(Exception er)
+  catch(Exception ex)
   {
-   ex=er;
-   MessageBox.Show(ex.Message.ToString());
+   MessageBox.Show(ex.Message);
    MessageBox.Show("Invalid Date found " + S);
   }
-  MyString=RetString;
-  return MyString;
+  return RetString;
  }
  public static string ConvertToOracleDate(string S, bool bIncludeTime)
  {
-  bool b=true;
   string RetString=null;
-  string MyString=null;
   int i_month;
   DateTime MyDate;
   string sTime=null;
-  MyDate=new DateTime();
 
   MyDate=Convert.ToDateTime(S);
   string sLoc=null;
@@ -341,38 +321,35 @@ class Utilities : IDisposable
   RetString+="-";
   i_year=MyDate.Year;
   RetString+=i_year.ToString();
-  if(bIncludeTime==b)
+  if(bIncludeTime)
   {
    RetString+=" ";
    sTime=string.Format("{0:T}",MyDate);
    RetString+=sTime;
   }
-  MyString=RetString;
-  return MyString;
+  return RetString;
  }
 
  public static string ConvertToUSADate(string S, bool bIncludeTime)
  {
-  string MyString;
-  MyString=ConvertToRMSDateString(S);
-  return MyString;
+  return ConvertToRMSDateString(S);
  }
  public static DBType GetDataVendorType(OdbcConnection myConnection)
  {
   DBType dbType;
-  if(myConnection.DataSource.ToString().ToUpper().IndexOf("ACCESS")>=0)
+  if(myConnection.DataSource.ToUpper().IndexOf("ACCESS")>=0)
   {
    dbType=DBType.ACCESS;
   }
-  else if(myConnection.Driver.ToString().ToUpper().IndexOf("MYODBC")>=0)
+  else if(myConnection.Driver.ToUpper().IndexOf("MYODBC")>=0)
   {
    dbType=DBType.MYSQL;
   }
-  else if(myConnection.Driver.ToString().ToUpper().IndexOf("SQLSRV")>=0)
+  else if(myConnection.Driver.ToUpper().IndexOf("SQLSRV")>=0)
   {
    dbType=DBType.MSSQL;
   }
-  else if(myConnection.Driver.ToString().ToUpper().IndexOf("SQORA")>=0)
+  else if(myConnection.Driver.ToUpper().IndexOf("SQORA")>=0)
   {
    dbType=DBType.ORACLE;
   }
