@@ -32,7 +32,7 @@ namespace dNetODBC
         /// ODBCTableForm's static fields into the ref parameters. Returns 0 otherwise, and the ref
         /// parameters keep their values.
         /// </summary>
-        public unsafe int DirectODBC(int PanBackColor, int PanForeColor, string FilePath, ref string newfile, string TemplatePath,
+        public int DirectODBC(int PanBackColor, int PanForeColor, string FilePath, ref string newfile, string TemplatePath,
         string szFilter, string RFolder, ref string SQLImportCommand, ref string XMLFileUsed, string Panini)
         {
             int retval;
@@ -128,11 +128,6 @@ namespace dNetODBC
 
             Object oTagValue = null;
             string sTagValue = null;
-            oReg1 = null;
-            oReg2 = null;
-            oReg3 = null;
-            oReg4 = null;
-            oTagValue = null;
             string SpecialPath = null;
 
             Application.EnableVisualStyles();
@@ -190,7 +185,7 @@ namespace dNetODBC
             string SheetName;
             int X;
             string SheetTableName;
-            string Header;
+            string CellText;
             string SQLStr;
             string File;
             DataSet MyDataset = null;
@@ -200,12 +195,11 @@ namespace dNetODBC
             Type datatype;
             string datatypename;
             string str;
-            bool DataRowEmpty;
+            bool DataRowHasText;
             System.IO.StreamWriter sw;
             sw = null;
             DateTime CurDate;
             int RowCount;
-            string KickWorksheet;
 
             File = xlFile;
             try
@@ -222,17 +216,13 @@ namespace dNetODBC
                     MyConnection.ConnectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + File + ";Extended Properties='Excel 8.0;HDR=No;IMEX=1;'";
                 MyConnection.Open();
 
-                worksheets = new DataTable();
                 worksheets = MyConnection.GetSchema("Tables");
                 MyConnection.Close();
                 Worksheets_ArrayList = new System.Collections.ArrayList();
-                Worksheets_ArrayList.Clear();
                 for (X = 0; X < worksheets.Rows.Count; X++)
                 {
                     // The "Tables" schema puts the catalog in column 0, the schema in column 1 and
                     // the table name in column 2. Only the name is used.
-                    KickWorksheet = worksheets.Rows[X][0].ToString();
-                    SheetTableName = worksheets.Rows[X][1].ToString();
                     SheetName = worksheets.Rows[X][2].ToString();
                     // The name is cut just after the first '$'. A quote found after the first
                     // character adds a closing quote. For example, 'My Sheet$'Print_Area becomes
@@ -284,41 +274,34 @@ namespace dNetODBC
                 // The middle row is the sample for column types. With 5 rows it is row 2. With no
                 // rows, the index 0 does not exist, so this throws and the method returns -1.
                 row = data.Rows[data.Rows.Count / 2];
-                int iElements;
-                iElements = 0;
+                int iDateCells;
+                iDateCells = 0;
                 for (X = 0; X < data.Columns.Count; X++)
                 {
                     datatype = row[X].GetType();
                     datatypename = datatype.ToString();
-                    // iElements counts the DateTime cells in the sample row. Only when there are
+                    // iDateCells counts the DateTime cells in the sample row. Only when there are
                     // two or more are date cells trimmed in the loop below.
                     if (String.Compare(datatypename, "System.DateTime") == 0)
-                        iElements++;
+                        iDateCells++;
 
                 }
 
-                int datacols;
-                int datarows;
-                datarows = data.Rows.Count;
-                datacols = data.Columns.Count;
-
-
-
-                // Each row becomes one line of cell texts joined by commas. DataRowEmpty turns
+                // Each row becomes one line of cell texts joined by commas. DataRowHasText turns
                 // true as soon as any cell has text, and only those rows are written, so fully
                 // blank rows are dropped.
                 for (int i = 0; i < data.Rows.Count; i++)
                 {
                     str = string.Empty;
                     row = data.Rows[i];
-                    DataRowEmpty = false;
+                    DataRowHasText = false;
                     for (X = 0; X < data.Columns.Count; X++)
                     {
-                        Header = row[X].ToString();
+                        CellText = row[X].ToString();
                         datatype = row[X].GetType();
                         if (String.Compare(datatype.ToString(), "System.DateTime") == 0)
                         {
-                            if (iElements >= 2)
+                            if (iDateCells >= 2)
                             {
                                 CurDate = ((System.DateTime)row[X]);
                                 // A DateTime with a year of 1920 or earlier keeps only the text
@@ -328,19 +311,19 @@ namespace dNetODBC
                                 // format containing a space.
                                 if (CurDate.Year <= 1920)
                                 {
-                                    Header = Header.Substring(Header.IndexOf(" ") + 1);
+                                    CellText = CellText.Substring(CellText.IndexOf(" ") + 1);
                                 }
                                 else
-                                    Header = Header.Substring(0, Header.IndexOf(" "));
+                                    CellText = CellText.Substring(0, CellText.IndexOf(" "));
                             }
                         }
                         else
                             if (String.Compare(datatype.ToString(), "System.String") == 0)
                         {
-                            if (Header.Length > 0)
+                            if (CellText.Length > 0)
                             {
-                                DataRowEmpty = true;
-                                str = str + Header;
+                                DataRowHasText = true;
+                                str = str + CellText;
                             }
                             // String cells add their own separator and skip the shared code below.
                             // The result matches other cells: no comma after the last column.
@@ -349,14 +332,14 @@ namespace dNetODBC
                             continue;
                         }
 
-                        if (Header.Length > 0)
-                            DataRowEmpty = true;
-                        str = str + Header;
+                        if (CellText.Length > 0)
+                            DataRowHasText = true;
+                        str = str + CellText;
                         if (X < (data.Columns.Count - 1))
                             str = str + ",";
 
                     }
-                    if ((str.Length != 0) && (DataRowEmpty == true))
+                    if ((str.Length != 0) && DataRowHasText)
                         sw.WriteLine("{0}", str);
 
                 }
@@ -384,10 +367,7 @@ namespace dNetODBC
         /// </summary>
         public int StartRTODBC(string szEDate, string szETime, string QueryFile, bool bAppend)
         {
-            string OutFile=null;
-
             ClassRealTimeODBC.Timestamp = System.DateTime.Now;
-            OutFile = QueryFile;
             ClassRealTimeODBC.QueryFile = QueryFile;
             ClassRealTimeODBC.bAppend = bAppend;
             ClassRealTimeODBC.RowCount = 0;
@@ -405,15 +385,10 @@ namespace dNetODBC
                 ClassRealTimeODBC.IsPm = true;
             else
                 ClassRealTimeODBC.IsPm = false;
-            ClassRealTimeODBC.lasthr = Convert.ToInt32(ClassRealTimeODBC.szEventStartTime.Substring(0, 2));
-            if (System.IO.File.Exists(OutFile))
-                System.IO.File.Delete(OutFile);
-            int  Retval=1;
+            if (System.IO.File.Exists(QueryFile))
+                System.IO.File.Delete(QueryFile);
 
-
-            return Retval;
-
-
+            return 1;
         }
 
         /// <summary>
@@ -435,12 +410,9 @@ namespace dNetODBC
             crodbc = new ClassRealTimeODBC();
             crodbc.LoadODBCData(TemplatePath, XmlFileUsed, SQLImportCommand, szDate, szTime, lMaxRecords);
 
-            int retval;
-            int lRows;
-            lRows = crodbc.iNoOfDataFields;
+            int iNoOfDataFields = crodbc.iNoOfDataFields;
 
-            if (crodbc != null)
-                crodbc.Dispose();
+            crodbc.Dispose();
 
             int YearT;
             int DayT;
@@ -457,8 +429,7 @@ namespace dNetODBC
             TOD = ClassRealTimeODBC.Timestamp.TimeOfDay;
             szTime= TOD.ToString(); 
 
-            retval = lRows;
-            return retval;
+            return iNoOfDataFields;
         }
 
         /// <summary>
@@ -533,12 +504,12 @@ namespace dNetODBC
             {
 
                 SQLConn = SQLConn + ";Uid=";
-                SQLConn = SQLConn + TBUserID.Text.ToString();
+                SQLConn = SQLConn + TBUserID.Text;
                 SQLConn = SQLConn + ";Pwd=";
-                SQLConn = SQLConn + TBPassword.Text.ToString();
+                SQLConn = SQLConn + TBPassword.Text;
                
                 BRet = TestConnectionString(SQLConn, bSilent);
-                if (BRet == true)
+                if (BRet)
                 {
                  
                     Connection = SQLConn;
@@ -569,7 +540,7 @@ namespace dNetODBC
             }
         }
 
-        protected override void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+        protected override void Dispose(bool disposing)
         {
             try
             {
