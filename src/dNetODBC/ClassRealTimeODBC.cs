@@ -43,57 +43,25 @@ internal partial class ClassRealTimeODBC : IDisposable
 	{
 		int iLoop;
 
-		string szTemp1,szTemp2;
-		szTemp1 = null;
-		szTemp2 = null;
+		string szNoOfColumns;
 
-		bool bChanged;
-
-		string szIndex, szInterval, szPSDataType, szProcessType, szSign, szProgNo, szInst;
-		szIndex = null;
-		szInterval = null;
-		szPSDataType = null;
-		szProcessType = null;
-		szSign = null;
-		szProgNo = null;
-		szInst = null;
-
-		string szDriver, szServer, szDatabase, szTable, szParameter, szRuleBase;
-		szDriver = null;
-		szServer = null;
-		szDatabase = null;
-		szTable = null;
-		szParameter = null;
-		szRuleBase = null;
-
-		string szRecordType, szIDField, szParaNameField, DateField, TimeField, szNoOfColumns;
-		szRecordType = null;
-		szIDField = null;
-		szParaNameField = null;
-		DateField = null;
-		TimeField = null;
-		szNoOfColumns = null;
-
-		XmlReader xmlReader = null;
-		xmlReader = XmlReader.Create(XMLFile);
+		XmlReader xmlReader = XmlReader.Create(XMLFile);
 
 		xmlReader.ReadStartElement();		//read past XML def
 		xmlReader.ReadStartElement();		//read past <Database Settings>
 
 		ConnStrInst = xmlReader.ReadElementString();
-		szDriver = xmlReader.ReadElementString();
-		szParameter = xmlReader.ReadElementString();
-		szServer = xmlReader.ReadElementString();
-		szDatabase = xmlReader.ReadElementString();
+		xmlReader.ReadElementString();		// Description
+		xmlReader.ReadElementString();		// Parameter
+		xmlReader.ReadElementString();		// Server
+		xmlReader.ReadElementString();		// Database
 		UID = xmlReader.ReadElementString();
 		PW = xmlReader.ReadElementString();
 
 		if(UID != "" && PW != "")
 		{
-			szTemp1 = DecryptX(UID);
-			szTemp2 = DecryptX(PW);
-			UID = szTemp1;
-			PW = szTemp2;
+			UID = DecryptX(UID);
+			PW = DecryptX(PW);
 		}
 
 		ConnStrInst = ConnStrInst + ";Uid=";
@@ -103,32 +71,28 @@ internal partial class ClassRealTimeODBC : IDisposable
 
 		xmlReader.ReadEndElement();		//read past ending that element
 
-		//now read 6 groups of setup values, each ending with a changed flag.
+		//now skip the 6 filter groups, each ending with its mandatory flag.
 		xmlReader.ReadStartElement();
 		for(iLoop = 0; iLoop < 6; iLoop++)
 		{
 			xmlReader.ReadStartElement();
-			szIndex = xmlReader.ReadElementString();
-			szInterval = xmlReader.ReadElementString();
-			szPSDataType = xmlReader.ReadElementString();
-			szProcessType = xmlReader.ReadElementString();
-			szSign = xmlReader.ReadElementString();
-			szTable = xmlReader.ReadElementString();
-			szTemp1 = xmlReader.ReadElementString();
-			if(string.Compare(szTemp1, "true") == 0)
-				bChanged = true;
-			else
-				bChanged = false;
+			xmlReader.ReadElementString();		// Name
+			xmlReader.ReadElementString();		// Schema
+			xmlReader.ReadElementString();		// Table
+			xmlReader.ReadElementString();		// Name field
+			xmlReader.ReadElementString();		// ID field
+			xmlReader.ReadElementString();		// Link field
+			xmlReader.ReadElementString();		// Mandatory
 			xmlReader.ReadEndElement();
-		} //end setup groups
+		} //end filter groups
 
 		xmlReader.ReadStartElement();
 
-		szRecordType = xmlReader.ReadElementString();
-		szIDField = xmlReader.ReadElementString();
-		szParaNameField = xmlReader.ReadElementString();
-		DateField = xmlReader.ReadElementString();
-		TimeField = xmlReader.ReadElementString();
+		xmlReader.ReadElementString();		// DataTable
+		xmlReader.ReadElementString();		// RefFieldID
+		xmlReader.ReadElementString();		// RefDepthID
+		xmlReader.ReadElementString();		// TimeField
+		xmlReader.ReadElementString();		// Schema
 		szNoOfColumns = xmlReader.ReadElementString();
 
 		iNoOfDataFields = Convert.ToInt32(szNoOfColumns);
@@ -152,11 +116,11 @@ internal partial class ClassRealTimeODBC : IDisposable
 		int iLoop;
 
 		StreamWriter sw = null;
-		string szOutLine = null;
+		string szFileName = null;
 
-		szOutLine = PathToWrite;	//all file names should have .txt extension
-		szOutLine = szOutLine + "RTConfig.txt";
-		sw = new StreamWriter(szOutLine);
+		szFileName = PathToWrite;	//all file names should have .txt extension
+		szFileName = szFileName + "RTConfig.txt";
+		sw = new StreamWriter(szFileName);
 
 		for(iLoop = 0; iLoop < iNoOfDataFields; iLoop++)
 		{
