@@ -151,7 +151,7 @@ namespace dNetODBC
 
 			bLoading = true;
 
-			if(IMportType == ImportType.ODBC)
+			if(ImportMode == ImportType.ODBC)
 				UpdateFiltersPB(i);
 			else
 				{
@@ -163,7 +163,7 @@ namespace dNetODBC
 
 			bLoading = false;
 
-			if(IMportType != ImportType.ODBC)
+			if(ImportMode != ImportType.ODBC)
 				CheckDateRecords(false);
 		}
 		#endregion
@@ -186,7 +186,7 @@ namespace dNetODBC
 			DateTime Dt2 = DTPMaxDate.Value.Date;
 			string Str = "Select " + Utilities.EncloseString(CBDateFields.Text, dbType);
 
-			if(cnt == 0 || (CBDateFields.Text.Length == 0 && IMportType != ImportType.ODBC))
+			if(cnt == 0 || (CBDateFields.Text.Length == 0 && ImportMode != ImportType.ODBC))
 				return;
 
 			for(int i = 0; i < cnt; i++)
@@ -195,13 +195,13 @@ namespace dNetODBC
 				Str = Str + ", " + Utilities.EncloseString(Columns[i], dbType);
 				}
 
-			if(IMportType == ImportType.ODBC && (MapSQL = MapImportCommand(Columns)) == null)
+			if(ImportMode == ImportType.ODBC && (MapSQL = MapImportCommand(Columns)) == null)
 				return;
 
 			using(OdbcConnection TOC = new OdbcConnection(ConnStrInst))
 				{
 				TOC.Open();
-				if(IMportType == ImportType.ODBC)
+				if(ImportMode == ImportType.ODBC)
 					oCom = new OdbcCommand(MapSQL, TOC);
 				else
 					{

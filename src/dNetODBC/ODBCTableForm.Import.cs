@@ -17,7 +17,7 @@ namespace dNetODBC
 		{
 			InitializeComponent();
 
-			IMportType = IType;
+			ImportMode = IType;
 			ConnStrInst = Conn;
 			FilePath = FPath;
 			PW = PWord;
@@ -28,7 +28,7 @@ namespace dNetODBC
 			PSINI = PSIni;
 			UFilters = new ArrayList();
 
-			if(IMportType == ImportType.ODBC)
+			if(ImportMode == ImportType.ODBC)
 				{
 				// A map import takes every row its filters leave: no date range
 				DTPMinDate.Hide();
@@ -65,7 +65,7 @@ namespace dNetODBC
 		{
 			System.Windows.Forms.Cursor oldCursor;
 
-			if(IMportType == ImportType.ODBC)
+			if(ImportMode == ImportType.ODBC)
 				{
 				ShowMap(listBox1.Text);
 				return;
@@ -229,7 +229,7 @@ namespace dNetODBC
 			string PathToWrite;
 			NewFileForm NF;
 
-			if(IMportType == ImportType.ODBC)
+			if(ImportMode == ImportType.ODBC)
 				{
 				SQL = MapImportCommand(PBDataField);
 				if(SQL == null)
@@ -271,7 +271,7 @@ namespace dNetODBC
 				return;
 				}
 
-			if(IMportType == ImportType.ODBC)
+			if(ImportMode == ImportType.ODBC)
 				XMLFileUsed = XMLPath + "\\" + listBox1.Text + ".xml";
 
 			DialogResult = DialogResult.OK;

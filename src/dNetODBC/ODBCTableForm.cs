@@ -133,7 +133,7 @@ namespace dNetODBC
 		    private Button BTExecute;
 		    private DateTimePicker DTPMaxDate;
 			private TextBox TBMapDescription;
-		    private ImportType IMportType = ImportType.ITNormal;
+		    private ImportType ImportMode = ImportType.ITNormal;
 			private FolderBrowserDialog folderBrowserDialog1;
 			private Button BTFolder;
 			public static string FileWritten = "";
@@ -338,7 +338,7 @@ namespace dNetODBC
 		    private void TryLoadXMLFiles(bool bShowDialog)
 			{
 				object oTemp = null;
-				FolderBrowserDialog TestFolder;
+				FolderBrowserDialog FolderDialog;
 				RegistryKey key;
 				string InitialFolder;
 			    RegistryKey ZALVATIAKey = Registry.CurrentUser;
@@ -352,20 +352,20 @@ namespace dNetODBC
 				if(bShowDialog == true)
 					{					
 					// Set the help text description for the FolderBrowserDialog.
-					TestFolder = new FolderBrowserDialog();
-					TestFolder.Description = "Default XML mapping file location";
+					FolderDialog = new FolderBrowserDialog();
+					FolderDialog.Description = "Default XML mapping file location";
 				
 					if(oTemp != null)
 						{
 						InitialFolder = oTemp.ToString();
 						XMLPath = oTemp.ToString();
-						TestFolder.SelectedPath = InitialFolder;
+						FolderDialog.SelectedPath = InitialFolder;
 						}
 
-					if(TestFolder.ShowDialog() == DialogResult.OK)
+					if(FolderDialog.ShowDialog() == DialogResult.OK)
 						{
-						key.SetValue("PanSys-ODBC-Xml",TestFolder.SelectedPath);
-						XMLPath = TestFolder.SelectedPath.ToString();
+						key.SetValue("PanSys-ODBC-Xml",FolderDialog.SelectedPath);
+						XMLPath = FolderDialog.SelectedPath;
 
 						ShowXMLFiles(false);
 						DTPMinDate.Hide();
@@ -392,19 +392,6 @@ namespace dNetODBC
 			/// </summary>
 			private void FixTableDates()
 			{
-				OdbcDataReader TReader=null;
-				DateTime DT1;
-				DateTime DT2;
-				OdbcConnection TOC = null;
-				OdbcCommand oCom;
-
-				string strTxt = null;
-
-				oCom = null;
-
-				TReader = null;
-				DT2 = new DateTime();
-				DT1 = new DateTime();			
 			}
 			#endregion
 
@@ -412,9 +399,9 @@ namespace dNetODBC
 			/// <summary>
 			/// Check the current connection
 			/// </summary>
-			/// <param name="DNS"></param>
+			/// <param name="DSN"></param>
 			/// <returns></returns>
-		    private int GetCredentials(string DNS)
+		    private int GetCredentials(string DSN)
 			{
 				#region check variables	
 				string Str = null;
@@ -424,11 +411,9 @@ namespace dNetODBC
 
 				#region do it	
 
-					OdbcException TestException = null;
-
 					Show();
 
-					TestCredentials = new TestConnectionForm(DNS);
+					TestCredentials = new TestConnectionForm(DSN);
 					TestCredentials.ShowDialog();
 					
 					if(TestCredentials.DialogResult == DialogResult.OK)
@@ -436,7 +421,7 @@ namespace dNetODBC
 						MapUserID = TestConnectionForm.ID;
 						MapPassword = TestConnectionForm.PW;
 
-						Str = DNS;
+						Str = DSN;
 						Str = Str + ";Uid=";
 						Str = Str + MapUserID;  
 						Str = Str + ";Pwd=";  
@@ -452,8 +437,7 @@ namespace dNetODBC
 							}
 						catch (OdbcException myerror)
 							{
-							TestException = myerror;
-							MessageBox.Show(TestException.Message);
+							MessageBox.Show(myerror.Message);
 							TestCredentials.Close();
 							return -1; 
 							}
@@ -474,11 +458,9 @@ namespace dNetODBC
 			/// <returns></returns>
 			private int GetFirstMandatory()
 			{
-				bool bFalse = true;
-
 				for(int i=0;i<6;i++)
 					{				
-					    if (PBMandatory[i] == bFalse)
+					    if (PBMandatory[i])
 					        return i;
 					}
 
@@ -678,7 +660,6 @@ namespace dNetODBC
 		    private void UpdateFiltersPB(int iStart)
 			{
 				ComboBox TCB = null;
-				XFilter XF = new XFilter();
 				bool bDoNotFilter = false;
 
 			for(int i = iStart + 1; i < 7; i++)
@@ -764,7 +745,7 @@ namespace dNetODBC
 
 						if(bDoNotFilter == false)
 							{
-							if(TCB.Text.ToString()=="DO NOT FILTER")
+							if(TCB.Text=="DO NOT FILTER")
 								continue;       // Don't change the schema of the next filter IF the user selected do not filter
 
 							bDoNotFilter = true;
@@ -779,17 +760,14 @@ namespace dNetODBC
 			
 		    private string GenerateWherePB(bool bStart, int iFilter, bool bDataTable)
 			{
-				bool bTrue = true;
 				#region check variables
 				string Str = null;
 				string Str2 = null;	
-				string WhereComponent=null;	
 			    string LinkField;	
-				string SrcField;	
 				ComboBox TCB = null;	
 				string SQLText;	
 				bool bNumeric;
-				int n,iFiltersUsed=0;
+				int iFiltersUsed=0;
 				#endregion
 
 				#region do it
@@ -799,11 +777,9 @@ namespace dNetODBC
 					return Str;
 					}
 
-					WhereComponent = null;
-
 				TCB = GetComboBoxFilter(iFilter-1);
 
-				SQLText = TCB.Text.ToString();
+				SQLText = TCB.Text;
 				if((string.Compare(SQLText, "Do not filter") == 0) || (SQLText.Length == 0) )
 					{
 					return Str;
@@ -835,7 +811,7 @@ namespace dNetODBC
 					}
 				#endregion
 				
-				Str2 = SearchTableIndirect(PBFieldTable[iFilter-1],TCB.Text.ToString(),PBFieldID[iFilter-1],PBFieldName[iFilter-1],false);
+				Str2 = SearchTableIndirect(PBFieldTable[iFilter-1],TCB.Text,PBFieldID[iFilter-1],PBFieldName[iFilter-1],false);
 				if(Str2 == String.Empty)
 					return String.Empty;
 
@@ -862,20 +838,6 @@ namespace dNetODBC
 				bNumeric = GetFieldDataType(PBFieldTable[iFilter-1],PBFieldID[iFilter-1]);
 				if(bNumeric == true)		// Check if numeric field type
 					{
-					WhereComponent = Str2;
-					n = WhereComponent.IndexOf(",");
-
-					if(n > 0)
-						{
-						SrcField = WhereComponent.Substring(0,n);
-						SrcField = SrcField + ".";
-						SrcField = SrcField + WhereComponent.Substring(n+1);
-						}
-					else
-						SrcField = WhereComponent;
-
-					Str2 = WhereComponent;
-
 					if(!IsNumericLiteral(Str2))
 						return String.Empty;
 					}
@@ -888,10 +850,10 @@ namespace dNetODBC
 				if(bNumeric == false)
 					Str = Str + '\'';
 					
-				if((iFilter > 1) && (PBMandatory[iFilter - 2] == bTrue))
+				if((iFilter > 1) && PBMandatory[iFilter - 2])
 				{
 					TCB=GetComboBoxFilter(iFilter-2);
-					Str2 =SearchTableIndirect(PBFieldTable[iFilter-2],TCB.Text.ToString(),PBFieldID[iFilter-2],PBFieldName[iFilter-2],false);
+					Str2 =SearchTableIndirect(PBFieldTable[iFilter-2],TCB.Text,PBFieldID[iFilter-2],PBFieldName[iFilter-2],false);
 					if(Str2 == String.Empty)
 						return String.Empty;
 
@@ -962,7 +924,6 @@ namespace dNetODBC
 			/// <returns></returns>
 		    private bool bCheckForceFilter()
 			{
-				bool bTrue = true;
 				#region check variables	
 				ComboBox TCB = null;		
 				int i;
@@ -970,8 +931,6 @@ namespace dNetODBC
 				#endregion
 
 				#region do it														
-				XFilter XF = new XFilter();
-
 				for (i = 0; i < iPBNumFilters; i++)
 					{	
 					switch (i+1)
@@ -1007,7 +966,7 @@ namespace dNetODBC
 
 						if(PBFilterName[i].Length > 0)
 							{
-							if(PBMandatory[i] == bTrue)
+							if(PBMandatory[i])
 								{
 								if(TCB.Text == String.Empty)
 									{
@@ -1033,7 +992,7 @@ namespace dNetODBC
 		    private void UpdateFilters(int i)
 			{
 				ComboBox TCB = null;
-				XFilter XF = new XFilter();
+				XFilter XF;
 				
 				for(int j=i;j<UFilters.Count;j++)
 					{
@@ -1356,7 +1315,7 @@ namespace dNetODBC
 
 				Str = "";
 
-				XFilter XF = new XFilter();
+				XFilter XF;
 
 				int j = 0;
 
@@ -1401,14 +1360,14 @@ namespace dNetODBC
 							TCB = CBFilter7;
 							break;
 						}
-					if (string.Compare(TCB.Text.ToString(), "Do Not Filter") == 0)
+					if (string.Compare(TCB.Text, "Do Not Filter") == 0)
 						continue;
 
 					if(TCB.Text.Length==0)
 						continue;						
 
 
-					Str2 = SearchTableIndirect(XF.Table, TCB.Text.ToString(), XF.Map, XF.Column, XF.bNumericColumn);
+					Str2 = SearchTableIndirect(XF.Table, TCB.Text, XF.Map, XF.Column, XF.bNumericColumn);
 					if(Str2 == String.Empty)
 						continue;
 
@@ -1488,9 +1447,9 @@ namespace dNetODBC
 						else
 							Str = Str + " AND ";
 
-						Str = Str + InCBox.Text.ToString();
+						Str = Str + InCBox.Text;
 						Str = Str + " = ";
-						Str = Str + InCBox1.Text.ToString();
+						Str = Str + InCBox1.Text;
 					}
 					#endregion
 
@@ -1546,23 +1505,23 @@ namespace dNetODBC
 				#endregion
 				
 				#region Check Vars
-				string StartDate = DTPMinDate.Text.ToString();
-				string EndDate = DTPMaxDate.Text.ToString();
+				string StartDate = DTPMinDate.Text;
+				string EndDate = DTPMaxDate.Text;
 				string Table = null;
 				int iTableIndex;
 
 				if(EndDate.Length == 0)
-					EndDate = LBMaxDate.Text.ToString();			
+					EndDate = LBMaxDate.Text;			
 				DateTime DTTemp;
 				DateTime DT1;
 				#endregion
 				
 				#region Check if total range selected
 				DTTemp = Convert.ToDateTime(EndDate);
-				DT1 = Convert.ToDateTime(LBMaxDate.Text.ToString());
+				DT1 = Convert.ToDateTime(LBMaxDate.Text);
 				if(DTTemp>DT1)
 					{
-						EndDate = LBMaxDate.Text.ToString();
+						EndDate = LBMaxDate.Text;
 					}
 				#endregion
 		
@@ -1580,7 +1539,7 @@ namespace dNetODBC
 					Table = String.Empty;
 			#endregion
 							
-				ShowNumberOfRecords(Table,StartDate,EndDate,CBDateFields.Text.ToString(),TBSQLText.Text.ToString(),0);							
+				ShowNumberOfRecords(Table,StartDate,EndDate,CBDateFields.Text,TBSQLText.Text,0);							
 			}
 			#endregion
 
@@ -1607,7 +1566,7 @@ namespace dNetODBC
 					}
 				else
 					{	
-				    bool bShowOK = ShowPlot(PF, cnt, lPoints, Columns, Dt1, Dt2, bSQL, Points, dTime);	
+				    ShowPlot(PF, cnt, lPoints, Columns, Dt1, Dt2, bSQL, Points, dTime);	
 					}
 				System.Windows.Forms.Cursor.Current = oldCursor;
 			}
@@ -1630,10 +1589,8 @@ namespace dNetODBC
 			public unsafe bool ShowPlot(ProgressForm PF,int nColumns, int lPoints, string[] Columns, DateTime Dt1, DateTime Dt2, bool SQL,double** Points,double *dTime)
 			{
 				  int i;				
-			    string[] VerticalTitle = null;
-				VerticalTitle = new string[nColumns];
-				string[] EngUnit = null;
-				EngUnit = new string[nColumns];
+			    string[] VerticalTitle = new string[nColumns];
+				string[] EngUnit = new string[nColumns];
 
 			    for (i = 0; i < nColumns; i++)
                     {
@@ -1660,11 +1617,10 @@ namespace dNetODBC
 			/// </summary>
 			private void Panel2Paint()
 			{
-				Rectangle r = new Rectangle();
 				System.Drawing.Drawing2D.LinearGradientBrush brush = null;
 				Graphics g = null;
 
-				r = new Rectangle(0, 0, (int)this.panel2.Width, (int)this.panel2.Height);
+				Rectangle r = new Rectangle(0, 0, this.panel2.Width, this.panel2.Height);
 			
 				Color 	col1 = Color.White;
 				Color 	col2 = Color.FromArgb(236, 233, 216);
@@ -1672,7 +1628,7 @@ namespace dNetODBC
 				brush = new System.Drawing.Drawing2D.LinearGradientBrush(r, col1, col2, 90); 
 				g = this.panel2.CreateGraphics();
 
-				RectangleF R = new RectangleF(0, 0, (float)panel2.Width , (float)panel2.Height);
+				RectangleF R = new RectangleF(0, 0, panel2.Width , panel2.Height);
 				g.FillRectangle(brush, R);
 			}
 			#endregion
@@ -2730,7 +2686,7 @@ namespace dNetODBC
 		private void BTExecute_Click(object sender, EventArgs e)
 		{
 			System.Windows.Forms.Cursor oldCursor;
-			UserSQLText = TBSQLText.Text.ToString();
+			UserSQLText = TBSQLText.Text;
 			CBDateFields.Items.Clear();
 			LBColumns.Items.Clear();
 			CBDateFields.Text = "";
@@ -2840,9 +2796,9 @@ namespace dNetODBC
 			oldCursor = System.Windows.Forms.Cursor.Current;
 			System.Windows.Forms.Cursor.Current = Cursors.WaitCursor;			
 		
-			listBox1.SelectedIndex = listBox1.Items.IndexOf(CBTableName.Text.ToString());					
+			listBox1.SelectedIndex = listBox1.Items.IndexOf(CBTableName.Text);					
 
-			ShowTableColumns(CBTableName.Text.ToString(),String.Empty,true);
+			ShowTableColumns(CBTableName.Text,String.Empty,true);
 
 			CheckDateRecords(true);	
 
@@ -2897,7 +2853,7 @@ namespace dNetODBC
 		{
 			get
 			{
-				return IMportType;
+				return ImportMode;
 			}
 		}
 	}
