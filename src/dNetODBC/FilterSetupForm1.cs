@@ -74,12 +74,12 @@ namespace dNetODBC
 
         private void AddFilter(int iNumber)
         {
-            int num = this.label1.Top;
-            num += iNumber * 0x1a;
-            RMSForm.CreateTextBox("TBFilterName", this.label1.Left, num, this.label1.Width, iNumber, this.panel2, false);
-            RMSForm.CreateComboBox("CBTableName", this.label2.Left, num, 0x11a, iNumber, this.panel2);
-            RMSForm.CreateComboBox("CBColumnName", this.label3.Left, num, 0xb6, iNumber, this.panel2);
-            RMSForm.CreateComboBox("CBMapName", this.label4.Left, num, this.label4.Width, iNumber, this.panel2);
+            int iTop = this.label1.Top;
+            iTop += iNumber * 26;
+            RMSForm.CreateTextBox("TBFilterName", this.label1.Left, iTop, this.label1.Width, iNumber, this.panel2, false);
+            RMSForm.CreateComboBox("CBTableName", this.label2.Left, iTop, 282, iNumber, this.panel2);
+            RMSForm.CreateComboBox("CBColumnName", this.label3.Left, iTop, 182, iNumber, this.panel2);
+            RMSForm.CreateComboBox("CBMapName", this.label4.Left, iTop, this.label4.Width, iNumber, this.panel2);
             this.SetComboList("CBTableName" + iNumber, this.LBTables);
         }
 
@@ -144,16 +144,9 @@ namespace dNetODBC
 
         private void CBTableName1_SelectedIndexChanged(object sender, EventArgs e)
         {
-            ComboBox box;
-            int num;
-            string name;
-            box = null;
-            name = null;
-            box = (ComboBox)sender;
-            name = box.Name;
-            int startIndex = name.Length - 1;
-            num = Convert.ToInt32(name.Substring(startIndex));
-            switch ((num - 1))
+            ComboBox box = (ComboBox)sender;
+            int iRow = Convert.ToInt32(box.Name.Substring(box.Name.Length - 1));
+            switch (iRow - 1)
             {
                 case 0:
                     this.LoadColumns(box.Text, this.CBColumnName1);
@@ -270,20 +263,20 @@ namespace dNetODBC
             //
             // panel1
             //
-            this.panel1.BackColor = Color.FromArgb(0xf2, 0xee, 0xe2);
+            this.panel1.BackColor = Color.FromArgb(242, 238, 226);
             this.panel1.Controls.Add(this.BTSave);
             this.panel1.Controls.Add(this.BTCancel);
             this.panel1.Dock = DockStyle.Bottom;
             this.panel1.Location = new Point(0, 260);
             this.panel1.Name = "panel1";
-            this.panel1.Size = new Size(0x337, 0x25);
+            this.panel1.Size = new Size(823, 37);
             this.panel1.TabIndex = 0;
             //
             // BTSave
             //
-            this.BTSave.Location = new Point(0x2f, 6);
+            this.BTSave.Location = new Point(47, 6);
             this.BTSave.Name = "BTSave";
-            this.BTSave.Size = new Size(0x48, 0x1a);
+            this.BTSave.Size = new Size(72, 26);
             this.BTSave.TabIndex = 1;
             this.BTSave.Text = "Save";
             this.BTSave.UseVisualStyleBackColor = true;
@@ -291,9 +284,9 @@ namespace dNetODBC
             //
             // BTCancel
             //
-            this.BTCancel.Location = new Point(0x269, 6);
+            this.BTCancel.Location = new Point(617, 6);
             this.BTCancel.Name = "BTCancel";
-            this.BTCancel.Size = new Size(0x48, 0x1a);
+            this.BTCancel.Size = new Size(72, 26);
             this.BTCancel.TabIndex = 0;
             this.BTCancel.Text = "Cancel";
             this.BTCancel.UseVisualStyleBackColor = true;
@@ -301,12 +294,12 @@ namespace dNetODBC
             //
             // groupBox1
             //
-            this.groupBox1.BackColor = Color.FromArgb(0xad, 0xc7, 0xbc);
+            this.groupBox1.BackColor = Color.FromArgb(173, 199, 188);
             this.groupBox1.Controls.Add(this.panel2);
             this.groupBox1.Dock = DockStyle.Fill;
             this.groupBox1.Location = new Point(0, 0);
             this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Size = new Size(0x337, 0x104);
+            this.groupBox1.Size = new Size(823, 260);
             this.groupBox1.TabIndex = 1;
             this.groupBox1.TabStop = false;
             this.groupBox1.Text = "User Database Filters";
@@ -362,9 +355,9 @@ namespace dNetODBC
             this.panel2.Controls.Add(this.label2);
             this.panel2.Controls.Add(this.label1);
             this.panel2.Dock = DockStyle.Fill;
-            this.panel2.Location = new Point(3, 0x10);
+            this.panel2.Location = new Point(3, 16);
             this.panel2.Name = "panel2";
-            this.panel2.Size = new Size(0x331, 0xf1);
+            this.panel2.Size = new Size(817, 241);
             this.panel2.TabIndex = 0;
             this.panel2.Paint += new PaintEventHandler(this.panel2_Paint);
             //
@@ -372,10 +365,10 @@ namespace dNetODBC
             //
             this.CHKForce7.AutoSize = true;
             this.CHKForce7.CheckAlign = ContentAlignment.MiddleRight;
-            this.CHKForce7.Location = new Point(0x2f2, 0xc3);
+            this.CHKForce7.Location = new Point(754, 195);
             this.CHKForce7.Name = "CHKForce7";
             this.CHKForce7.Size = new Size(15, 14);
-            this.CHKForce7.TabIndex = 0x2f;
+            this.CHKForce7.TabIndex = 47;
             this.CHKForce7.TextAlign = ContentAlignment.MiddleCenter;
             this.CHKForce7.UseVisualStyleBackColor = true;
             //
@@ -383,10 +376,10 @@ namespace dNetODBC
             //
             this.CHKForce6.AutoSize = true;
             this.CHKForce6.CheckAlign = ContentAlignment.MiddleRight;
-            this.CHKForce6.Location = new Point(0x2f2, 0xa9);
+            this.CHKForce6.Location = new Point(754, 169);
             this.CHKForce6.Name = "CHKForce6";
             this.CHKForce6.Size = new Size(15, 14);
-            this.CHKForce6.TabIndex = 0x2e;
+            this.CHKForce6.TabIndex = 46;
             this.CHKForce6.TextAlign = ContentAlignment.MiddleCenter;
             this.CHKForce6.UseVisualStyleBackColor = true;
             //
@@ -394,10 +387,10 @@ namespace dNetODBC
             //
             this.CHKForce5.AutoSize = true;
             this.CHKForce5.CheckAlign = ContentAlignment.MiddleRight;
-            this.CHKForce5.Location = new Point(0x2f2, 0x8e);
+            this.CHKForce5.Location = new Point(754, 142);
             this.CHKForce5.Name = "CHKForce5";
             this.CHKForce5.Size = new Size(15, 14);
-            this.CHKForce5.TabIndex = 0x2d;
+            this.CHKForce5.TabIndex = 45;
             this.CHKForce5.TextAlign = ContentAlignment.MiddleCenter;
             this.CHKForce5.UseVisualStyleBackColor = true;
             //
@@ -405,10 +398,10 @@ namespace dNetODBC
             //
             this.CHKForce4.AutoSize = true;
             this.CHKForce4.CheckAlign = ContentAlignment.MiddleRight;
-            this.CHKForce4.Location = new Point(0x2f2, 0x73);
+            this.CHKForce4.Location = new Point(754, 115);
             this.CHKForce4.Name = "CHKForce4";
             this.CHKForce4.Size = new Size(15, 14);
-            this.CHKForce4.TabIndex = 0x2c;
+            this.CHKForce4.TabIndex = 44;
             this.CHKForce4.TextAlign = ContentAlignment.MiddleCenter;
             this.CHKForce4.UseVisualStyleBackColor = true;
             //
@@ -416,10 +409,10 @@ namespace dNetODBC
             //
             this.CHKForce3.AutoSize = true;
             this.CHKForce3.CheckAlign = ContentAlignment.MiddleRight;
-            this.CHKForce3.Location = new Point(0x2f2, 0x58);
+            this.CHKForce3.Location = new Point(754, 88);
             this.CHKForce3.Name = "CHKForce3";
             this.CHKForce3.Size = new Size(15, 14);
-            this.CHKForce3.TabIndex = 0x2b;
+            this.CHKForce3.TabIndex = 43;
             this.CHKForce3.TextAlign = ContentAlignment.MiddleCenter;
             this.CHKForce3.UseVisualStyleBackColor = true;
             //
@@ -427,19 +420,19 @@ namespace dNetODBC
             //
             this.CHKForce2.AutoSize = true;
             this.CHKForce2.CheckAlign = ContentAlignment.MiddleRight;
-            this.CHKForce2.Location = new Point(0x2f2, 0x3d);
+            this.CHKForce2.Location = new Point(754, 61);
             this.CHKForce2.Name = "CHKForce2";
             this.CHKForce2.Size = new Size(15, 14);
-            this.CHKForce2.TabIndex = 0x2a;
+            this.CHKForce2.TabIndex = 42;
             this.CHKForce2.TextAlign = ContentAlignment.MiddleCenter;
             this.CHKForce2.UseVisualStyleBackColor = true;
             //
             // label6
             //
-            this.label6.Location = new Point(0x2c7, 7);
+            this.label6.Location = new Point(711, 7);
             this.label6.Name = "label6";
-            this.label6.Size = new Size(0x55, 0x13);
-            this.label6.TabIndex = 0x29;
+            this.label6.Size = new Size(85, 19);
+            this.label6.TabIndex = 41;
             this.label6.Text = "User must filter";
             this.label6.TextAlign = ContentAlignment.TopRight;
             //
@@ -447,7 +440,7 @@ namespace dNetODBC
             //
             this.CHKForce1.AutoSize = true;
             this.CHKForce1.CheckAlign = ContentAlignment.MiddleRight;
-            this.CHKForce1.Location = new Point(0x2f2, 0x22);
+            this.CHKForce1.Location = new Point(754, 34);
             this.CHKForce1.Name = "CHKForce1";
             this.CHKForce1.Size = new Size(15, 14);
             this.CHKForce1.TabIndex = 40;
@@ -458,8 +451,8 @@ namespace dNetODBC
             //
             this.label5.Location = new Point(3, 8);
             this.label5.Name = "label5";
-            this.label5.Size = new Size(0x26, 0x10);
-            this.label5.TabIndex = 0x27;
+            this.label5.Size = new Size(38, 16);
+            this.label5.TabIndex = 39;
             this.label5.Text = "Show";
             //
             // CHK7
@@ -467,10 +460,10 @@ namespace dNetODBC
             this.CHK7.AutoSize = true;
             this.CHK7.CheckAlign = ContentAlignment.MiddleRight;
             this.CHK7.Enabled = false;
-            this.CHK7.Location = new Point(9, 0xc5);
+            this.CHK7.Location = new Point(9, 197);
             this.CHK7.Name = "CHK7";
             this.CHK7.Size = new Size(15, 14);
-            this.CHK7.TabIndex = 0x26;
+            this.CHK7.TabIndex = 38;
             this.CHK7.UseVisualStyleBackColor = true;
             //
             // CHK6
@@ -481,7 +474,7 @@ namespace dNetODBC
             this.CHK6.Location = new Point(9, 170);
             this.CHK6.Name = "CHK6";
             this.CHK6.Size = new Size(15, 14);
-            this.CHK6.TabIndex = 0x25;
+            this.CHK6.TabIndex = 37;
             this.CHK6.UseVisualStyleBackColor = true;
             //
             // CHK5
@@ -489,10 +482,10 @@ namespace dNetODBC
             this.CHK5.AutoSize = true;
             this.CHK5.CheckAlign = ContentAlignment.MiddleRight;
             this.CHK5.Enabled = false;
-            this.CHK5.Location = new Point(9, 0x8f);
+            this.CHK5.Location = new Point(9, 143);
             this.CHK5.Name = "CHK5";
             this.CHK5.Size = new Size(15, 14);
-            this.CHK5.TabIndex = 0x24;
+            this.CHK5.TabIndex = 36;
             this.CHK5.UseVisualStyleBackColor = true;
             //
             // CHK4
@@ -500,10 +493,10 @@ namespace dNetODBC
             this.CHK4.AutoSize = true;
             this.CHK4.CheckAlign = ContentAlignment.MiddleRight;
             this.CHK4.Enabled = false;
-            this.CHK4.Location = new Point(9, 0x74);
+            this.CHK4.Location = new Point(9, 116);
             this.CHK4.Name = "CHK4";
             this.CHK4.Size = new Size(15, 14);
-            this.CHK4.TabIndex = 0x23;
+            this.CHK4.TabIndex = 35;
             this.CHK4.UseVisualStyleBackColor = true;
             //
             // CHK3
@@ -511,10 +504,10 @@ namespace dNetODBC
             this.CHK3.AutoSize = true;
             this.CHK3.CheckAlign = ContentAlignment.MiddleRight;
             this.CHK3.Enabled = false;
-            this.CHK3.Location = new Point(9, 0x59);
+            this.CHK3.Location = new Point(9, 89);
             this.CHK3.Name = "CHK3";
             this.CHK3.Size = new Size(15, 14);
-            this.CHK3.TabIndex = 0x22;
+            this.CHK3.TabIndex = 34;
             this.CHK3.UseVisualStyleBackColor = true;
             //
             // CHK2
@@ -522,10 +515,10 @@ namespace dNetODBC
             this.CHK2.AutoSize = true;
             this.CHK2.CheckAlign = ContentAlignment.MiddleRight;
             this.CHK2.Enabled = false;
-            this.CHK2.Location = new Point(9, 0x3e);
+            this.CHK2.Location = new Point(9, 62);
             this.CHK2.Name = "CHK2";
             this.CHK2.Size = new Size(15, 14);
-            this.CHK2.TabIndex = 0x21;
+            this.CHK2.TabIndex = 33;
             this.CHK2.UseVisualStyleBackColor = true;
             //
             // CHK1
@@ -533,94 +526,94 @@ namespace dNetODBC
             this.CHK1.AutoSize = true;
             this.CHK1.CheckAlign = ContentAlignment.MiddleRight;
             this.CHK1.Enabled = false;
-            this.CHK1.Location = new Point(9, 0x23);
+            this.CHK1.Location = new Point(9, 35);
             this.CHK1.Name = "CHK1";
             this.CHK1.Size = new Size(15, 14);
-            this.CHK1.TabIndex = 0x20;
+            this.CHK1.TabIndex = 32;
             this.CHK1.TextAlign = ContentAlignment.MiddleCenter;
             this.CHK1.UseVisualStyleBackColor = true;
             //
             // TBFilterName7
             //
-            this.TBFilterName7.Location = new Point(0x2d, 0xc3);
+            this.TBFilterName7.Location = new Point(45, 195);
             this.TBFilterName7.Name = "TBFilterName7";
-            this.TBFilterName7.Size = new Size(0x62, 20);
-            this.TBFilterName7.TabIndex = 0x1f;
+            this.TBFilterName7.Size = new Size(98, 20);
+            this.TBFilterName7.TabIndex = 31;
             this.TBFilterName7.TextChanged += new EventHandler(this.TBFilterName7_TextChanged);
             //
             // TBFilterName6
             //
-            this.TBFilterName6.Location = new Point(0x2d, 168);
+            this.TBFilterName6.Location = new Point(45, 168);
             this.TBFilterName6.Name = "TBFilterName6";
-            this.TBFilterName6.Size = new Size(0x62, 20);
+            this.TBFilterName6.Size = new Size(98, 20);
             this.TBFilterName6.TabIndex = 30;
             this.TBFilterName6.TextChanged += new EventHandler(this.TBFilterName6_TextChanged);
             //
             // TBFilterName5
             //
-            this.TBFilterName5.Location = new Point(0x2d, 0x8b);
+            this.TBFilterName5.Location = new Point(45, 139);
             this.TBFilterName5.Name = "TBFilterName5";
-            this.TBFilterName5.Size = new Size(0x62, 20);
-            this.TBFilterName5.TabIndex = 0x1d;
+            this.TBFilterName5.Size = new Size(98, 20);
+            this.TBFilterName5.TabIndex = 29;
             this.TBFilterName5.TextChanged += new EventHandler(this.TBFilterName5_TextChanged);
             //
             // TBFilterName4
             //
-            this.TBFilterName4.Location = new Point(0x2d, 0x70);
+            this.TBFilterName4.Location = new Point(45, 112);
             this.TBFilterName4.Name = "TBFilterName4";
-            this.TBFilterName4.Size = new Size(0x62, 20);
-            this.TBFilterName4.TabIndex = 0x1c;
+            this.TBFilterName4.Size = new Size(98, 20);
+            this.TBFilterName4.TabIndex = 28;
             this.TBFilterName4.TextChanged += new EventHandler(this.TBFilterName4_TextChanged);
             //
             // TBFilterName3
             //
-            this.TBFilterName3.Location = new Point(0x2d, 0x55);
+            this.TBFilterName3.Location = new Point(45, 85);
             this.TBFilterName3.Name = "TBFilterName3";
-            this.TBFilterName3.Size = new Size(0x62, 20);
-            this.TBFilterName3.TabIndex = 0x1b;
+            this.TBFilterName3.Size = new Size(98, 20);
+            this.TBFilterName3.TabIndex = 27;
             this.TBFilterName3.TextChanged += new EventHandler(this.TBFilterName3_TextChanged);
             //
             // TBFilterName2
             //
-            this.TBFilterName2.Location = new Point(0x2d, 0x3a);
+            this.TBFilterName2.Location = new Point(45, 58);
             this.TBFilterName2.Name = "TBFilterName2";
-            this.TBFilterName2.Size = new Size(0x62, 20);
-            this.TBFilterName2.TabIndex = 0x1a;
+            this.TBFilterName2.Size = new Size(98, 20);
+            this.TBFilterName2.TabIndex = 26;
             this.TBFilterName2.TextChanged += new EventHandler(this.TBFilterName2_TextChanged);
             //
             // TBFilterName1
             //
-            this.TBFilterName1.Location = new Point(0x2d, 0x1f);
+            this.TBFilterName1.Location = new Point(45, 31);
             this.TBFilterName1.Name = "TBFilterName1";
-            this.TBFilterName1.Size = new Size(0x62, 20);
-            this.TBFilterName1.TabIndex = 0x19;
+            this.TBFilterName1.Size = new Size(98, 20);
+            this.TBFilterName1.TabIndex = 25;
             this.TBFilterName1.TextChanged += new EventHandler(this.TBFilterName1_TextChanged);
             //
             // CBMap7
             //
             this.CBMap7.DropDownStyle = ComboBoxStyle.DropDownList;
             this.CBMap7.FormattingEnabled = true;
-            this.CBMap7.Location = new Point(0x23c, 0xc2);
+            this.CBMap7.Location = new Point(572, 194);
             this.CBMap7.Name = "CBMap7";
-            this.CBMap7.Size = new Size(140, 0x15);
+            this.CBMap7.Size = new Size(140, 21);
             this.CBMap7.TabIndex = 24;
             //
             // CBColumnName7
             //
             this.CBColumnName7.DropDownStyle = ComboBoxStyle.DropDownList;
             this.CBColumnName7.FormattingEnabled = true;
-            this.CBColumnName7.Location = new Point(0x194, 0xc2);
+            this.CBColumnName7.Location = new Point(404, 194);
             this.CBColumnName7.Name = "CBColumnName7";
-            this.CBColumnName7.Size = new Size(150, 0x15);
+            this.CBColumnName7.Size = new Size(150, 21);
             this.CBColumnName7.TabIndex = 23;
             //
             // CBTableName7
             //
             this.CBTableName7.DropDownStyle = ComboBoxStyle.DropDownList;
             this.CBTableName7.FormattingEnabled = true;
-            this.CBTableName7.Location = new Point(0xa4, 0xc2);
+            this.CBTableName7.Location = new Point(164, 194);
             this.CBTableName7.Name = "CBTableName7";
-            this.CBTableName7.Size = new Size(0xea, 0x15);
+            this.CBTableName7.Size = new Size(234, 21);
             this.CBTableName7.TabIndex = 22;
             this.CBTableName7.SelectedIndexChanged += new EventHandler(this.CBTableName1_SelectedIndexChanged);
             //
@@ -628,27 +621,27 @@ namespace dNetODBC
             //
             this.CBMap6.DropDownStyle = ComboBoxStyle.DropDownList;
             this.CBMap6.FormattingEnabled = true;
-            this.CBMap6.Location = new Point(0x23c, 0xa7);
+            this.CBMap6.Location = new Point(572, 167);
             this.CBMap6.Name = "CBMap6";
-            this.CBMap6.Size = new Size(140, 0x15);
+            this.CBMap6.Size = new Size(140, 21);
             this.CBMap6.TabIndex = 21;
             //
             // CBColumnName6
             //
             this.CBColumnName6.DropDownStyle = ComboBoxStyle.DropDownList;
             this.CBColumnName6.FormattingEnabled = true;
-            this.CBColumnName6.Location = new Point(0x194, 0xa7);
+            this.CBColumnName6.Location = new Point(404, 167);
             this.CBColumnName6.Name = "CBColumnName6";
-            this.CBColumnName6.Size = new Size(150, 0x15);
+            this.CBColumnName6.Size = new Size(150, 21);
             this.CBColumnName6.TabIndex = 20;
             //
             // CBTableName6
             //
             this.CBTableName6.DropDownStyle = ComboBoxStyle.DropDownList;
             this.CBTableName6.FormattingEnabled = true;
-            this.CBTableName6.Location = new Point(0xa4, 0xa7);
+            this.CBTableName6.Location = new Point(164, 167);
             this.CBTableName6.Name = "CBTableName6";
-            this.CBTableName6.Size = new Size(0xea, 0x15);
+            this.CBTableName6.Size = new Size(234, 21);
             this.CBTableName6.TabIndex = 19;
             this.CBTableName6.SelectedIndexChanged += new EventHandler(this.CBTableName1_SelectedIndexChanged);
             //
@@ -656,55 +649,55 @@ namespace dNetODBC
             //
             this.CBMap5.DropDownStyle = ComboBoxStyle.DropDownList;
             this.CBMap5.FormattingEnabled = true;
-            this.CBMap5.Location = new Point(0x23c, 140);
+            this.CBMap5.Location = new Point(572, 140);
             this.CBMap5.Name = "CBMap5";
-            this.CBMap5.Size = new Size(140, 0x15);
+            this.CBMap5.Size = new Size(140, 21);
             this.CBMap5.TabIndex = 18;
             //
             // CBColumnName5
             //
             this.CBColumnName5.DropDownStyle = ComboBoxStyle.DropDownList;
             this.CBColumnName5.FormattingEnabled = true;
-            this.CBColumnName5.Location = new Point(0x194, 140);
+            this.CBColumnName5.Location = new Point(404, 140);
             this.CBColumnName5.Name = "CBColumnName5";
-            this.CBColumnName5.Size = new Size(150, 0x15);
+            this.CBColumnName5.Size = new Size(150, 21);
             this.CBColumnName5.TabIndex = 17;
             //
             // CBTableName5
             //
             this.CBTableName5.DropDownStyle = ComboBoxStyle.DropDownList;
             this.CBTableName5.FormattingEnabled = true;
-            this.CBTableName5.Location = new Point(0xa4, 140);
+            this.CBTableName5.Location = new Point(164, 140);
             this.CBTableName5.Name = "CBTableName5";
-            this.CBTableName5.Size = new Size(0xea, 0x15);
-            this.CBTableName5.TabIndex = 0x10;
+            this.CBTableName5.Size = new Size(234, 21);
+            this.CBTableName5.TabIndex = 16;
             this.CBTableName5.SelectedIndexChanged += new EventHandler(this.CBTableName1_SelectedIndexChanged);
             //
             // CBMap4
             //
             this.CBMap4.DropDownStyle = ComboBoxStyle.DropDownList;
             this.CBMap4.FormattingEnabled = true;
-            this.CBMap4.Location = new Point(0x23c, 0x71);
+            this.CBMap4.Location = new Point(572, 113);
             this.CBMap4.Name = "CBMap4";
-            this.CBMap4.Size = new Size(140, 0x15);
+            this.CBMap4.Size = new Size(140, 21);
             this.CBMap4.TabIndex = 15;
             //
             // CBColumnName4
             //
             this.CBColumnName4.DropDownStyle = ComboBoxStyle.DropDownList;
             this.CBColumnName4.FormattingEnabled = true;
-            this.CBColumnName4.Location = new Point(0x194, 0x71);
+            this.CBColumnName4.Location = new Point(404, 113);
             this.CBColumnName4.Name = "CBColumnName4";
-            this.CBColumnName4.Size = new Size(150, 0x15);
+            this.CBColumnName4.Size = new Size(150, 21);
             this.CBColumnName4.TabIndex = 14;
             //
             // CBTableName4
             //
             this.CBTableName4.DropDownStyle = ComboBoxStyle.DropDownList;
             this.CBTableName4.FormattingEnabled = true;
-            this.CBTableName4.Location = new Point(0xa4, 0x71);
+            this.CBTableName4.Location = new Point(164, 113);
             this.CBTableName4.Name = "CBTableName4";
-            this.CBTableName4.Size = new Size(0xea, 0x15);
+            this.CBTableName4.Size = new Size(234, 21);
             this.CBTableName4.TabIndex = 13;
             this.CBTableName4.SelectedIndexChanged += new EventHandler(this.CBTableName1_SelectedIndexChanged);
             //
@@ -712,27 +705,27 @@ namespace dNetODBC
             //
             this.CBMap3.DropDownStyle = ComboBoxStyle.DropDownList;
             this.CBMap3.FormattingEnabled = true;
-            this.CBMap3.Location = new Point(0x23c, 0x56);
+            this.CBMap3.Location = new Point(572, 86);
             this.CBMap3.Name = "CBMap3";
-            this.CBMap3.Size = new Size(140, 0x15);
+            this.CBMap3.Size = new Size(140, 21);
             this.CBMap3.TabIndex = 12;
             //
             // CBColumnName3
             //
             this.CBColumnName3.DropDownStyle = ComboBoxStyle.DropDownList;
             this.CBColumnName3.FormattingEnabled = true;
-            this.CBColumnName3.Location = new Point(0x194, 0x56);
+            this.CBColumnName3.Location = new Point(404, 86);
             this.CBColumnName3.Name = "CBColumnName3";
-            this.CBColumnName3.Size = new Size(150, 0x15);
+            this.CBColumnName3.Size = new Size(150, 21);
             this.CBColumnName3.TabIndex = 11;
             //
             // CBTableName3
             //
             this.CBTableName3.DropDownStyle = ComboBoxStyle.DropDownList;
             this.CBTableName3.FormattingEnabled = true;
-            this.CBTableName3.Location = new Point(0xa4, 0x56);
+            this.CBTableName3.Location = new Point(164, 86);
             this.CBTableName3.Name = "CBTableName3";
-            this.CBTableName3.Size = new Size(0xea, 0x15);
+            this.CBTableName3.Size = new Size(234, 21);
             this.CBTableName3.TabIndex = 10;
             this.CBTableName3.SelectedIndexChanged += new EventHandler(this.CBTableName1_SelectedIndexChanged);
             //
@@ -740,27 +733,27 @@ namespace dNetODBC
             //
             this.CBMap2.DropDownStyle = ComboBoxStyle.DropDownList;
             this.CBMap2.FormattingEnabled = true;
-            this.CBMap2.Location = new Point(0x23c, 0x3b);
+            this.CBMap2.Location = new Point(572, 59);
             this.CBMap2.Name = "CBMap2";
-            this.CBMap2.Size = new Size(140, 0x15);
+            this.CBMap2.Size = new Size(140, 21);
             this.CBMap2.TabIndex = 9;
             //
             // CBColumnName2
             //
             this.CBColumnName2.DropDownStyle = ComboBoxStyle.DropDownList;
             this.CBColumnName2.FormattingEnabled = true;
-            this.CBColumnName2.Location = new Point(0x194, 0x3b);
+            this.CBColumnName2.Location = new Point(404, 59);
             this.CBColumnName2.Name = "CBColumnName2";
-            this.CBColumnName2.Size = new Size(150, 0x15);
+            this.CBColumnName2.Size = new Size(150, 21);
             this.CBColumnName2.TabIndex = 8;
             //
             // CBTableName2
             //
             this.CBTableName2.DropDownStyle = ComboBoxStyle.DropDownList;
             this.CBTableName2.FormattingEnabled = true;
-            this.CBTableName2.Location = new Point(0xa4, 0x3b);
+            this.CBTableName2.Location = new Point(164, 59);
             this.CBTableName2.Name = "CBTableName2";
-            this.CBTableName2.Size = new Size(0xea, 0x15);
+            this.CBTableName2.Size = new Size(234, 21);
             this.CBTableName2.TabIndex = 7;
             this.CBTableName2.SelectedIndexChanged += new EventHandler(this.CBTableName1_SelectedIndexChanged);
             //
@@ -768,59 +761,59 @@ namespace dNetODBC
             //
             this.CBMap1.DropDownStyle = ComboBoxStyle.DropDownList;
             this.CBMap1.FormattingEnabled = true;
-            this.CBMap1.Location = new Point(0x23c, 0x20);
+            this.CBMap1.Location = new Point(572, 32);
             this.CBMap1.Name = "CBMap1";
-            this.CBMap1.Size = new Size(140, 0x15);
+            this.CBMap1.Size = new Size(140, 21);
             this.CBMap1.TabIndex = 6;
             //
             // CBColumnName1
             //
             this.CBColumnName1.DropDownStyle = ComboBoxStyle.DropDownList;
             this.CBColumnName1.FormattingEnabled = true;
-            this.CBColumnName1.Location = new Point(0x194, 0x20);
+            this.CBColumnName1.Location = new Point(404, 32);
             this.CBColumnName1.Name = "CBColumnName1";
-            this.CBColumnName1.Size = new Size(150, 0x15);
+            this.CBColumnName1.Size = new Size(150, 21);
             this.CBColumnName1.TabIndex = 5;
             //
             // CBTableName1
             //
             this.CBTableName1.DropDownStyle = ComboBoxStyle.DropDownList;
             this.CBTableName1.FormattingEnabled = true;
-            this.CBTableName1.Location = new Point(0xa4, 0x20);
+            this.CBTableName1.Location = new Point(164, 32);
             this.CBTableName1.Name = "CBTableName1";
-            this.CBTableName1.Size = new Size(0xea, 0x15);
+            this.CBTableName1.Size = new Size(234, 21);
             this.CBTableName1.TabIndex = 4;
             this.CBTableName1.SelectedIndexChanged += new EventHandler(this.CBTableName1_SelectedIndexChanged);
             //
             // label4
             //
-            this.label4.Location = new Point(0x239, 9);
+            this.label4.Location = new Point(569, 9);
             this.label4.Name = "label4";
-            this.label4.Size = new Size(0x98, 0x13);
+            this.label4.Size = new Size(152, 19);
             this.label4.TabIndex = 3;
             this.label4.Text = "Maps to Data Table Column";
             //
             // label3
             //
-            this.label3.Location = new Point(0x191, 10);
+            this.label3.Location = new Point(401, 10);
             this.label3.Name = "label3";
-            this.label3.Size = new Size(0x5d, 0x13);
+            this.label3.Size = new Size(93, 19);
             this.label3.TabIndex = 2;
             this.label3.Text = "Column Name";
             //
             // label2
             //
-            this.label2.Location = new Point(0xa1, 9);
+            this.label2.Location = new Point(161, 9);
             this.label2.Name = "label2";
-            this.label2.Size = new Size(0x4a, 20);
+            this.label2.Size = new Size(74, 20);
             this.label2.TabIndex = 1;
             this.label2.Text = "Table Name";
             //
             // label1
             //
-            this.label1.Location = new Point(0x2a, 9);
+            this.label1.Location = new Point(42, 9);
             this.label1.Name = "label1";
-            this.label1.Size = new Size(0x4a, 20);
+            this.label1.Size = new Size(74, 20);
             this.label1.TabIndex = 0;
             this.label1.Text = "Filter Name";
             //
@@ -828,7 +821,7 @@ namespace dNetODBC
             //
             this.AutoScaleDimensions = new SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.ClientSize = new Size(0x337, 0x129);
+            this.ClientSize = new Size(823, 297);
             this.Controls.Add(this.groupBox1);
             this.Controls.Add(this.panel1);
             this.Name = "FilterSetupForm1";
@@ -847,24 +840,19 @@ namespace dNetODBC
 
         private void SetComboList(string SControlName, ListBox LB)
         {
-            int num2;
             ComboBox box;
             ArrayList list;
             Control control = null;
-            string strA = null;
-            list = null;
-            box = null;
             for (int i = 0; i < this.panel2.Controls.Count; i++)
             {
                 control = this.panel2.Controls[i];
-                strA = control.Name;
-                if (string.Compare(SControlName, strA) == 0)
+                if (string.Compare(SControlName, control.Name) == 0)
                 {
                     list = new ArrayList();
                     box = (ComboBox)control;
-                    for (num2 = 0; num2 < LB.Items.Count; num2++)
+                    for (int j = 0; j < LB.Items.Count; j++)
                     {
-                        list.Add(LB.Items[num2]);
+                        list.Add(LB.Items[j]);
                     }
                     box.DataSource = list;
                     box.Update();
@@ -879,7 +867,7 @@ namespace dNetODBC
 
         private void TBFilterName1_TextChanged(object sender, EventArgs e)
         {
-            if (this.TBFilterName1.Text.ToString().Length > 0)
+            if (this.TBFilterName1.Text.Length > 0)
             {
                 this.CHKForce1.Enabled = true;
                 this.CHK1.Enabled = true;
@@ -893,7 +881,7 @@ namespace dNetODBC
 
         private void TBFilterName2_TextChanged(object sender, EventArgs e)
         {
-            if (this.TBFilterName2.Text.ToString().Length > 0)
+            if (this.TBFilterName2.Text.Length > 0)
             {
                 this.CHKForce2.Enabled = true;
                 this.CHK2.Enabled = true;
@@ -907,7 +895,7 @@ namespace dNetODBC
 
         private void TBFilterName3_TextChanged(object sender, EventArgs e)
         {
-            if (this.TBFilterName3.Text.ToString().Length > 0)
+            if (this.TBFilterName3.Text.Length > 0)
             {
                 this.CHKForce3.Enabled = true;
                 this.CHK3.Enabled = true;
@@ -921,7 +909,7 @@ namespace dNetODBC
 
         private void TBFilterName4_TextChanged(object sender, EventArgs e)
         {
-            if (this.TBFilterName4.Text.ToString().Length > 0)
+            if (this.TBFilterName4.Text.Length > 0)
             {
                 this.CHKForce4.Enabled = true;
                 this.CHK4.Enabled = true;
@@ -935,7 +923,7 @@ namespace dNetODBC
 
         private void TBFilterName5_TextChanged(object sender, EventArgs e)
         {
-            if (this.TBFilterName5.Text.ToString().Length > 0)
+            if (this.TBFilterName5.Text.Length > 0)
             {
                 this.CHK5.Enabled = true;
                 this.CHKForce5.Enabled = true;
@@ -949,7 +937,7 @@ namespace dNetODBC
 
         private void TBFilterName6_TextChanged(object sender, EventArgs e)
         {
-            if (this.TBFilterName6.Text.ToString().Length > 0)
+            if (this.TBFilterName6.Text.Length > 0)
             {
                 this.CHKForce6.Enabled = true;
                 this.CHK6.Enabled = true;
@@ -963,7 +951,7 @@ namespace dNetODBC
 
         private void TBFilterName7_TextChanged(object sender, EventArgs e)
         {
-            if (this.TBFilterName7.Text.ToString().Length > 0)
+            if (this.TBFilterName7.Text.Length > 0)
             {
                 this.CHK7.Enabled = true;
                 this.CHKForce7.Enabled = true;
