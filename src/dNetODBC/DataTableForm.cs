@@ -132,12 +132,11 @@ namespace dNetODBC
         {
             DataGridViewComboBoxCell EngCell = null;
 
-            int RI = RowIndex;
-            DataGridViewCell CellToEdit = DGV[2, RI];
+            DataGridViewCell CellToEdit = DGV[2, RowIndex];
             EngCell = (DataGridViewComboBoxCell)CellToEdit;
             EngCell.Items.Clear();
 
-            if (String.Compare(DGV[1, RI].Value.ToString(), "Pressure") == 0)
+            if (String.Compare(DGV[1, RowIndex].Value.ToString(), "Pressure") == 0)
             {
                 EngCell.Items.Add("psia");
                 EngCell.Items.Add("bar");
@@ -149,7 +148,7 @@ namespace dNetODBC
                 EngCell.Items.Add("psi");
             }
 
-            if (String.Compare(DGV[1, RI].Value.ToString(), "Temperature") == 0)
+            if (String.Compare(DGV[1, RowIndex].Value.ToString(), "Temperature") == 0)
             {
                 EngCell.Items.Add("deg C");
                 EngCell.Items.Add("deg F");
@@ -157,7 +156,7 @@ namespace dNetODBC
                 EngCell.Items.Add("K");
             }
 
-            if (String.Compare(DGV[1, RI].Value.ToString(), "Flow Rate Oil") == 0)
+            if (String.Compare(DGV[1, RowIndex].Value.ToString(), "Flow Rate Oil") == 0)
             {
                 EngCell.Items.Add("STB/day");
                 EngCell.Items.Add("Sm3/day");
@@ -169,7 +168,7 @@ namespace dNetODBC
                 EngCell.Items.Add("cm3/sec");
             }
 
-            if (String.Compare(DGV[1, RI].Value.ToString(), "Flow Rate Gas") == 0)
+            if (String.Compare(DGV[1, RowIndex].Value.ToString(), "Flow Rate Gas") == 0)
             {
                 EngCell.Items.Add("MMscf/day");
                 EngCell.Items.Add("Mscf/day");
@@ -186,7 +185,7 @@ namespace dNetODBC
                 EngCell.Items.Add("cm3/sec");
             }
 
-            if (String.Compare(DGV[1, RI].Value.ToString(), "Flow Rate Water") == 0)
+            if (String.Compare(DGV[1, RowIndex].Value.ToString(), "Flow Rate Water") == 0)
             {
                 EngCell.Items.Add("STB/day");
                 EngCell.Items.Add("Sm3/day");
@@ -198,7 +197,7 @@ namespace dNetODBC
                 EngCell.Items.Add("cm3/sec");
             }
 
-            if (String.Compare(DGV[1, RI].Value.ToString(), "Injection gas rate") == 0)
+            if (String.Compare(DGV[1, RowIndex].Value.ToString(), "Injection gas rate") == 0)
             {
                 EngCell.Items.Add("MMscf/day");
                 EngCell.Items.Add("Mscf/day");
@@ -216,19 +215,19 @@ namespace dNetODBC
                 EngCell.Items.Add("cm3/sec");
             }
 
-            if (String.Compare(DGV[1, RI].Value.ToString(), "Fluid density") == 0)
+            if (String.Compare(DGV[1, RowIndex].Value.ToString(), "Fluid density") == 0)
             {
                 EngCell.Items.Add("lb/ft3");
                 EngCell.Items.Add("kg/m3");
                 EngCell.Items.Add("g/cm3");
             }
 
-            if (String.Compare(DGV[1, RI].Value.ToString(), "Other Gauge") == 0)
+            if (String.Compare(DGV[1, RowIndex].Value.ToString(), "Other Gauge") == 0)
             {
                 EngCell.Items.Add("No Units");
             }
 
-            if (String.Compare(DGV[1, RI].Value.ToString(), "Pressure difference") == 0)
+            if (String.Compare(DGV[1, RowIndex].Value.ToString(), "Pressure difference") == 0)
             {
                 EngCell.Items.Add("psia");
                 EngCell.Items.Add("bar");
@@ -241,12 +240,12 @@ namespace dNetODBC
                 CellToEdit.Value = "psia";
             }
 
-            if (String.Compare(DGV[1, RI].Value.ToString(), "Other Gauge difference") == 0)
+            if (String.Compare(DGV[1, RowIndex].Value.ToString(), "Other Gauge difference") == 0)
             {
                 EngCell.Items.Add("No Units");
             }
 
-            if (String.Compare(DGV[1, RI].Value.ToString(), "Cumulative Oil Production") == 0)
+            if (String.Compare(DGV[1, RowIndex].Value.ToString(), "Cumulative Oil Production") == 0)
             {
                 EngCell.Items.Add("bbl");
                 EngCell.Items.Add("m3");
@@ -256,7 +255,7 @@ namespace dNetODBC
                 EngCell.Items.Add("cm3");
             }
 
-            if (String.Compare(DGV[1, RI].Value.ToString(), "Cumulative Gas Production") == 0)
+            if (String.Compare(DGV[1, RowIndex].Value.ToString(), "Cumulative Gas Production") == 0)
             {
                 EngCell.Items.Add("ft3");
                 EngCell.Items.Add("bscf");
@@ -274,7 +273,7 @@ namespace dNetODBC
                 EngCell.Items.Add("cm3");
             }
 
-            if (String.Compare(DGV[1, RI].Value.ToString(), "Cumulative Water Production") == 0)
+            if (String.Compare(DGV[1, RowIndex].Value.ToString(), "Cumulative Water Production") == 0)
             {
                 EngCell.Items.Add("bbl");
                 EngCell.Items.Add("m3");
@@ -313,8 +312,7 @@ namespace dNetODBC
 
                 // Add combobox choices 
                 comboCol = (DataGridViewComboBoxColumn)DGV.Columns[1];
-                int iCount = comboCol.Items.Count;
-                if (iCount == 0)
+                if (comboCol.Items.Count == 0)
                 {
                     comboCol.Items.Add("Pressure");
                     comboCol.Items.Add("Temperature");
@@ -673,8 +671,8 @@ namespace dNetODBC
         {
             int iSel = this.CBSchemaTables.SelectedIndex;
             if (iSel < 0) return;
-            string strTab = CBSchemaTables.Items[iSel].ToString();
-            LoadTables(Connection, strTab);
+            string strSchema = CBSchemaTables.Items[iSel].ToString();
+            LoadTables(Connection, strSchema);
         }
 
         private void BTAdd_Click(object sender, EventArgs e)
@@ -695,9 +693,9 @@ namespace dNetODBC
             int i;
             int iNumRows;
 
-            if (this.CBDataTables.Text.ToString() == "") return;
-            if (this.CBTimeField.Text.ToString() == "") return;
-            if (this.CBRefFieldID.Text.ToString() == "") return;
+            if (this.CBDataTables.Text == "") return;
+            if (this.CBTimeField.Text == "") return;
+            if (this.CBRefFieldID.Text == "") return;
             if (this.DGV.RowCount == 0) return;
             iNumRows = DGV.RowCount;
 
@@ -733,9 +731,9 @@ namespace dNetODBC
             {
                 int x = DGV.CurrentCell.ColumnIndex;
                 int y = DGV.CurrentCell.RowIndex;
-                object Row = cb.SelectedItem;
+                object Item = cb.SelectedItem;
 
-                if ((Row != null))
+                if (Item != null)
                 {
                     // if the Gauge Measure combo changes, then clear the eng units value
                     if (x == 1)
@@ -743,7 +741,7 @@ namespace dNetODBC
                         this.DGV[x + 1, y].Value = "";
                     }
 
-                    DGV[x, y].Value = Row.ToString();
+                    DGV[x, y].Value = Item.ToString();
                     this.DGV.EndEdit();
 
                     // update eng units box
@@ -760,7 +758,6 @@ namespace dNetODBC
 
         private void DGV_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
-            cb = null;
             cb = e.Control as ComboBox;
             if (cb != null && DGV.CurrentCell.ColumnIndex == 1)
             {
@@ -798,8 +795,7 @@ namespace dNetODBC
         {
             if (components != null)
             {
-                IDisposable disposable = (IDisposable)components;
-                disposable.Dispose();
+                components.Dispose();
             }
         }
     }

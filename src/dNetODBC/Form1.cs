@@ -599,10 +599,6 @@ class ShowStatus : IDisposable
     private bool bRunEXE()
     {
         string SEXEName;
-        string ExeText;
-
-        ExeText = null;
-        SEXEName = null;
 
         // RunFolder is concatenated as-is, so it must end with a separator: "C:\App\" gives
         // "C:\App\Status.exe", but "C:\App" gives "C:\AppStatus.exe".
@@ -616,9 +612,7 @@ class ShowStatus : IDisposable
 
         Proc = new Process();
 
-        ExeText = RunFolder;
-        ExeText += "Status.exe";
-        Proc.StartInfo.FileName = ExeText;
+        Proc.StartInfo.FileName = SEXEName;
         // This changes the current directory of the whole calling process, so relative paths used
         // elsewhere resolve against RunFolder from here on.
         System.IO.Directory.SetCurrentDirectory(RunFolder);

@@ -116,14 +116,11 @@ namespace dNetODBC
 
 		private void ManageDSN()
 		{
-			String StrExe = null;
-
 			// A new Process is created on each click, so polling follows only the latest launch.
 			if (Proc != null)
 				Proc.Dispose();
 			Proc = new System.Diagnostics.Process();
-			StrExe = "ODBCAD32.exe";	
-			Proc.StartInfo.FileName = StrExe;
+			Proc.StartInfo.FileName = "ODBCAD32.exe";
 			Proc.Start();
 			timer1.Start();
 
@@ -303,20 +300,19 @@ namespace dNetODBC
 
 		private void BTOK_Click(object sender, System.EventArgs e)
 		{
-			int NextIndex;
+			int iSelected;
 			String StrTemp = null;
 			String StrName = null;
 
-			StrName = null;
 // Get the List - Item Selected			
-			NextIndex = listBox1.SelectedIndex;
+			iSelected = listBox1.SelectedIndex;
 			// With no selection the dialog stays open and StrSelect is not changed.
-			if (NextIndex < 0)
+			if (iSelected < 0)
 			{
 				return;
 			}
 // Get the List Item - Name (left 30)
-			StrTemp = listBox1.Items[NextIndex].ToString();
+			StrTemp = listBox1.Items[iSelected].ToString();
 			// Each item holds the name padded within its first 30 characters; for example "Sales"
 			// padded with 25 spaces, then a description, gives "DSN=Sales".
 			StrName = StrTemp.Substring(0, 30).Trim();
