@@ -1,5 +1,5 @@
 /*
- * Excel sheet to CSV (issue 7): ConvertXLToCSV on an .xlsx that this file writes and on
+ * Excel sheet to CSV: ConvertXLToCSV on an .xlsx that this file writes and on
  * ExcelTests.xls beside it, the same workbook saved by LibreOffice
  * (soffice --headless --convert-to xls). Sheets: Data (a header row, a row, a blank row, two
  * rows), Small (2 rows) and My Sheet (3 rows, from column B). The sheet dialog is driven through

@@ -1,5 +1,5 @@
 /*
- * Optional filters and Preview in the import form (issue 4), through TryODBC as the host calls it
+ * Optional filters and Preview in the import form, through TryODBC as the host calls it
  * against the sample database: Setup saves named filters beside the templates, the import form
  * shows those marked Show with the lookup names of the data table's keys, a chosen name narrows
  * the counts and the import, Preview plots the selected columns in PlotForm, and its Print swaps

@@ -1,5 +1,5 @@
 /*
- * Mappings (issue 5): a map made in MapForm (SetupMappings) opens again with every value and is
+ * Mappings: a map made in MapForm (SetupMappings) opens again with every value and is
  * read by ClassRealTimeODBC.ReadXML; DirectODBC imports through a map with chained filters, and its
  * Preview plots the chosen well at the chosen depth; the folder button's choice is the folder
  * SetupMappings uses. Sample database: DSN dNetSample.

@@ -1,5 +1,5 @@
 /*
- * Real-time polling through a map (issue 6): StartRTODBC, GetRealTimeODBC passes and GetQueryRows
+ * Real-time polling through a map: StartRTODBC, GetRealTimeODBC passes and GetQueryRows
  * against the sample database (DSN dNetSample). Each test writes a map file in the order ReadXML
  * reads it, and the SQL a map import of well N-1, upper gauge, gives. Rows a test inserts into
  * gaugedata (2024-01-06, after the sample data) are deleted again when it ends.

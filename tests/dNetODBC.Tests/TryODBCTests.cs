@@ -1,5 +1,5 @@
 /*
- * Import by DSN and table (issue 3): TryODBC as the host calls it, against the sample database
+ * Import by DSN and table: TryODBC as the host calls it, against the sample database
  * (DSN dNetSample, user dnet): the DSN list, the login, the import form's table and query modes,
  * the file name and the import, Cancel at each dialog, Help, and the administrator button. The
  * dialogs are driven through Ui (Ui.cs); a click that opens another modal dialog is posted with
