@@ -167,7 +167,7 @@ namespace dNetODBC.Tests
 				ChooseFolder(dir),
 				Ui.On("ODBCTableForm", f => Later(f, () => Ui.Pick(f, "listBox1", "Gauges"))),
 				Login(),
-				Ui.On("ODBCTableForm", f =>
+				Ui.On("ODBCTableForm", f => Ui.Get<ListBox>(f, "LBColumns").Items.Count > 0, f =>
 				{
 					Ui.Pick(f, "CBFilter5", "N-2");
 					Ui.Pick(f, "CBFilter6", "Lower Gauge");
