@@ -60,7 +60,7 @@ namespace dNetODBC.Tests
 					}
 					Ui.Click(f, "BTSaveFilter");
 				}),
-				Ui.On("MapForm", f =>
+				Ui.On("MapForm", Edited, f =>
 				{
 					Ui.Type(f, "TBMapName", "Gauges");
 					Ui.Type(f, "TBDescription", "Sample gauges");
@@ -80,7 +80,7 @@ namespace dNetODBC.Tests
 						seen.Add(string.Join("/", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value)));
 					Ui.Click(f, "BTSaveFilter");
 				}),
-				Ui.On("MapForm", f =>
+				Ui.On("MapForm", Edited, f =>
 				{
 					seen.Add(Ui.Get<TextBox>(f, "TBMapName").Text + ": " + Ui.Get<TextBox>(f, "TBDescription").Text);
 					foreach (DataGridViewRow r in Ui.Get<DataGridView>(f, "DGVFilters").Rows)
@@ -120,7 +120,7 @@ namespace dNetODBC.Tests
 					Later(f, () => Ui.Click(f, "BTFolder"));
 				}),
 				ChooseFolder(dir),
-				Ui.On("ODBCTableForm", f => Later(f, () => Ui.Pick(f, "listBox1", "Gauges"))),
+				Ui.On("ODBCTableForm", Listed, f => Later(f, () => Ui.Pick(f, "listBox1", "Gauges"))),
 				Login(),
 				Ui.On("ODBCTableForm", f => Ui.Get<ListBox>(f, "LBColumns").Items.Count > 0, f =>
 				{
@@ -165,7 +165,7 @@ namespace dNetODBC.Tests
 			Ui.Drive(() => odbc.DirectODBC(0, 0, dir + "/", ref newfile, dir, "*.csv", dir, ref sql, ref xmlUsed, panini),
 				Ui.On("ODBCTableForm", f => Later(f, () => Ui.Click(f, "BTFolder"))),
 				ChooseFolder(dir),
-				Ui.On("ODBCTableForm", f => Later(f, () => Ui.Pick(f, "listBox1", "Gauges"))),
+				Ui.On("ODBCTableForm", Listed, f => Later(f, () => Ui.Pick(f, "listBox1", "Gauges"))),
 				Login(),
 				Ui.On("ODBCTableForm", f => Ui.Get<ListBox>(f, "LBColumns").Items.Count > 0, f =>
 				{
@@ -214,7 +214,7 @@ namespace dNetODBC.Tests
 			Ui.Drive(() => odbc.DirectODBC(0, 0, dir + "/", ref newfile, dir, "*.csv", dir, ref sql, ref xmlUsed, panini),
 				Ui.On("ODBCTableForm", f => Later(f, () => Ui.Click(f, "BTFolder"))),
 				ChooseFolder(other),
-				Ui.On("ODBCTableForm", f => { listed = Items(f, "listBox1"); Ui.Click(f, "BTCancel"); }));
+				Ui.On("ODBCTableForm", Listed, f => { listed = Items(f, "listBox1"); Ui.Click(f, "BTCancel"); }));
 			Ui.Drive(() => odbc.SetupMappings(dir, ref newfile, dir, "", dir, panini),
 				Ui.On("MapForm", f => { mapped = Items(f, "LBMaps"); Ui.Click(f, "BTClose"); }));
 
@@ -252,6 +252,12 @@ namespace dNetODBC.Tests
 		}
 
 		static void Later(Control f, Action act) { f.BeginInvoke(act); }
+
+		// EditMap has gone on after DataTableForm closed and filled the map's fields
+		static bool Edited(Form f) { return Ui.Get<GroupBox>(f, "groupBox2").Enabled; }
+
+		// the folder dialog has closed and the maps of the chosen folder are listed
+		static bool Listed(Form f) { return Ui.Get<ListBox>(f, "listBox1").Items.Count > 0; }
 
 		static Func<bool> PickDsn()
 		{
