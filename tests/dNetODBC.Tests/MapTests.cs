@@ -122,7 +122,7 @@ namespace dNetODBC.Tests
 				ChooseFolder(dir),
 				Ui.On("ODBCTableForm", Listed, f => Later(f, () => Ui.Pick(f, "listBox1", "Gauges"))),
 				Login(),
-				Ui.On("ODBCTableForm", f => Ui.Get<ListBox>(f, "LBColumns").Items.Count > 0, f =>
+				Ui.On("ODBCTableForm", Shown, f =>
 				{
 					shown = Ui.Get<TextBox>(f, "TBMapDescription").Text + ": " + string.Join(",", Ui.Get<ListBox>(f, "LBColumns").Items.Cast<object>());
 					allWells = Items(f, "CBFilter5");
@@ -167,7 +167,7 @@ namespace dNetODBC.Tests
 				ChooseFolder(dir),
 				Ui.On("ODBCTableForm", Listed, f => Later(f, () => Ui.Pick(f, "listBox1", "Gauges"))),
 				Login(),
-				Ui.On("ODBCTableForm", f => Ui.Get<ListBox>(f, "LBColumns").Items.Count > 0, f =>
+				Ui.On("ODBCTableForm", Shown, f =>
 				{
 					Ui.Pick(f, "CBFilter5", "N-2");
 					Ui.Pick(f, "CBFilter6", "Lower Gauge");
@@ -258,6 +258,9 @@ namespace dNetODBC.Tests
 
 		// the folder dialog has closed and the maps of the chosen folder are listed
 		static bool Listed(Form f) { return Ui.Get<ListBox>(f, "listBox1").Items.Count > 0; }
+
+		// the chosen map has been read and its columns are shown
+		static bool Shown(Form f) { return Ui.Get<ListBox>(f, "LBColumns").Items.Count > 0; }
 
 		static Func<bool> PickDsn()
 		{
